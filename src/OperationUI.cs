@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class OperationUI : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}
