@@ -202,7 +202,7 @@ public class Battle : SingletonMonoBehavior<Battle>
         isBattleStart = true;
         isBattleCleared = false;
 
-        achievementType = EAchievementType.None;
+        achievementType = EAchievementType.Dead;
 
         // A running camera zoom tween is stopped before the size is reset, so it cannot carry on
         // from the previous life.
@@ -371,7 +371,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMJoinRoomEvent(ResultCode result, JoinRoomResponse resp)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             ClearBattleData();
             if (false == isBattleStart)
@@ -383,7 +383,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMMoveEvent(ResultCode result, MovePush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             HandleMovePush(push);
         }
@@ -391,7 +391,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMRefreshBeanEvent(ResultCode result, RefreshBeanPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             Debug.LogError("OnRMRefreshBeanEvent");
             HandleRefreshBeanPush(push);
@@ -400,7 +400,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMEatBeanEvent(ResultCode result, EatBeanPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             for (int i = 0; i < push.eatItem.Count; i++)
             {
@@ -412,7 +412,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMJoinVisualAreaEvent(ResultCode result, JoinVisualAreaPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             Snake snake = push.snake;
             HandleNewSnakeData(snake);
@@ -421,7 +421,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMRefreshVisualAreaEvent(ResultCode result, RefreshVisualAreaPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             HandleRefreshVisualAreaPush(push);
         }
@@ -429,7 +429,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMKillEvent(ResultCode result, KillPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             StartCoroutine(OnSnakeDead(push));
         }
@@ -437,7 +437,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMRankListPushEvent(ResultCode result, RankListPush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             HandleRankListPush(push);
         }
@@ -445,7 +445,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMRoomNoticeEvent(ResultCode result, RoomNoticePush push)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             HandleRoomNoticePush(push);
         }
@@ -453,7 +453,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMBuyLifeEvent(ResultCode result, JoinRoomResponse resp)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             HandleBuyLifeResp(resp);
         }
@@ -461,7 +461,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void OnRMExitRoomEvent(ResultCode result)
     {
-        if (result == ResultCode.Ok)
+        if (result == ResultCode.RESULT_SUCCESS)
         {
             ExitRoom(ENetworkState.None);
         }
@@ -666,7 +666,7 @@ public class Battle : SingletonMonoBehavior<Battle>
             }
             else if (killerID != mySnakeID)
             {
-                killOrigin = EKillOrigin.Other;
+                killOrigin = EKillOrigin.Player;
                 if (null != killerSnake)
                 {
                     killerName = killerSnake.nickname;

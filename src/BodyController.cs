@@ -1,3 +1,4 @@
+using Framework;
 using UnityEngine;
 
 /// <summary>
@@ -114,7 +115,7 @@ public class BodyController : MonoBehaviour
 	{
 		// Once dead, later state updates are ignored, so a late Normal or Dash cannot bring back
 		// the shadow or halo.
-		if (curSnakeState == SnakeState.Dead)
+		if (curSnakeState == SnakeState.Die)
 		{
 			return;
 		}
@@ -134,7 +135,7 @@ public class BodyController : MonoBehaviour
 			isShadowActive = false;
 			isHaloActive = true;
 			break;
-		case SnakeState.Dead:
+		case SnakeState.Die:
 			isShadowActive = false;
 			isHaloActive = false;
 			break;

@@ -194,7 +194,7 @@ public class IMManager : SingletonMonoBehavior<IMManager> {
     public bool IsOpenVoice {
         get {
             // 所有网路均可以开启语音
-            if (GlobalSetting.OpenVoiceState == EVoiceState.All) {
+            if (GlobalSetting.OpenVoiceState == EVoiceState.OPEN_ALL) {
                 return true;
             }
             // 仅Wifi下可以开启语音

@@ -47,6 +47,11 @@ public class Network : SingletonMonoBehavior<Network> {
 			this.tcpClient = new TcpClient (hostAddress.AddressFamily);
 			this.tcpClient.BeginConnect (hostAddress, port, OnConnect, tcpClient);
 		}
+		MakeUdpClient ();
+		if (!sendConnUdpInvoked) {
+			sendConnUdpInvoked = true;
+			InvokeRepeating ("SendConnUdp", 1f, 1f);
+		}
 	}
 
 	public bool IsTcpAvailable(){

@@ -195,9 +195,10 @@ public class RoomManager : SingletonMonoBehavior<RoomManager>, INetworkListener
     [NetworkListener(Cmd.CMD_JOIN_ROOM_RESP, typeof(JoinRoomResponse), "加入房间回调")]
     void OnReqJoinRoomResp(SnakeMessage message, JoinRoomResponse resp)
     {
-        // Success does nothing here; listeners on onJoinRoomEvent act on the response.
+        // Success keeps the room id; listeners on onJoinRoomEvent act on the response.
         if (message.result == ResultCode.RESULT_SUCCESS)
         {
+            roomId = resp.roomId;
         }
         else if (message.result == ResultCode.RESULT_NAME_SCREEN_FONT)
         {

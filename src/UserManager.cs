@@ -161,7 +161,7 @@ public class UserManager : SingletonMonoBehavior<UserManager>, INetworkListener
         targetHost = sresp.ip;
         targetPort = sresp.port;
 
-        if(resp.errorCode == EHttpErrorCode.SUCCESS)
+        if(resp.errorCode == HttpResultCode.Success)
         {
             // A state other than 0 shows a dialog instead of connecting.
             if (sresp.state == 0)
@@ -189,7 +189,7 @@ public class UserManager : SingletonMonoBehavior<UserManager>, INetworkListener
         // until CheckVerifyCoroutine resets it.
         if (sendVerifyTime == 0 && targetHost != null)
         {
-            Network.Instance.Init(ENetworkProtocol.Tcp, targetHost, targetPort, HandleNetworkState);
+            Network.Instance.Init(ENetworkProtocol.ENetworkProtocol_TCP, targetHost, targetPort, HandleNetworkState);
             LogUtility.Log("connect server:" + targetHost + " targetPort : " + targetPort);
         }
         else

@@ -91,6 +91,7 @@ public class YVIMSDK : IIMSDK
 
     public override void Logout(string channel, IMSDKLogoutDelegate cb)
     {
+        accountLogoutCallback = cb;
         // The logout callback fires from the channel logout response, while the account logout
         // below is requested at once without waiting for it.
         YunVaImSDK.instance.LogoutChannel(3, channel, (data2) =>

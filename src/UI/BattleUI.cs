@@ -39,7 +39,7 @@ namespace UI
         void OnRMExitRoomEvent(ResultCode result)
         {
             // Joining or leaving a room successfully closes any open revive countdown.
-            if (result == ResultCode.SUCCESS)
+            if (result == ResultCode.RESULT_SUCCESS)
             {
                 HideRevive();
             }
@@ -47,7 +47,7 @@ namespace UI
 
         void OnRMJoinRoomEvent(ResultCode result, JoinRoomResponse resp)
         {
-            if (result == ResultCode.SUCCESS)
+            if (result == ResultCode.RESULT_SUCCESS)
             {
                 HideRevive();
             }
@@ -55,7 +55,7 @@ namespace UI
 
         void OnHBMHeartBeatEvent(ResultCode result)
         {
-            if (result == ResultCode.SUCCESS)
+            if (result == ResultCode.RESULT_SUCCESS)
             {
                 // pingDeley is in seconds; multiplying by 1000 gives milliseconds. For example,
                 // 0.15 becomes 150, which shows the medium level.

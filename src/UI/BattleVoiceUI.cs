@@ -128,7 +128,7 @@ namespace UI
 
         private void OnUMVerifyUserEvent(Proto.ResultCode result, Proto.UserVerifyResponse resp)
         {
-            if (result == Proto.ResultCode.RESULT_CODE_OK)
+            if (result == Proto.ResultCode.RESULT_SUCCESS)
             {
                 RefreshGoldText(SingletonMonoBehavior<UserManager>.Instance.buyVoiceGold);
             }
@@ -141,7 +141,7 @@ namespace UI
         /// <param name="resp"></param>
         private void OnRMJoinRoomEvent(Proto.ResultCode result, Proto.JoinRoomResponse resp)
         {
-            if (result == Proto.ResultCode.RESULT_CODE_OK)
+            if (result == Proto.ResultCode.RESULT_SUCCESS)
             {
                 SingletonMonoBehavior<IMManager>.Instance.LoginChannel();
             }
@@ -149,7 +149,7 @@ namespace UI
 
         private void OnRMExitRoomEvent(Proto.ResultCode result)
         {
-            if (result == Proto.ResultCode.RESULT_CODE_OK)
+            if (result == Proto.ResultCode.RESULT_SUCCESS)
             {
                 if (isRecording)
                 {
@@ -170,7 +170,7 @@ namespace UI
 
         private void OnRMBuyVoiceEvent(Proto.ResultCode result, Proto.PurchaseVoiceResp resp)
         {
-            if (result == Proto.ResultCode.RESULT_CODE_OK && this.gameObject.activeInHierarchy)
+            if (result == Proto.ResultCode.RESULT_SUCCESS && this.gameObject.activeInHierarchy)
             {
                 //开始录音
                 SingletonMonoBehavior<IMManager>.Instance.RecordStart();

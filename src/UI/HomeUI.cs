@@ -74,7 +74,7 @@ namespace UI
                 if(this.toUI == this.mallUI)
                 {
                     this.toUI = null;
-                    this.Push(this.mallUI);
+                    this.Push(this.mallUI, false);
                 }
             }
         }
@@ -176,16 +176,17 @@ namespace UI
         }
 
         /// <summary>
-        /// With no player id yet, this connects and verifies instead of opening the shop.
+        /// With no player id yet, this connects and verifies, and the shop opens once verified.
         /// </summary>
         public void OnMallBtnClick()
         {
             if(UserManager.Instance.playerId > 0)
             {
-                this.Push(this.mallUI);
+                this.Push(this.mallUI, false);
             }
             else
             {
+                this.toUI = this.mallUI;
                 UserManager.Instance.ConnectServerAndVerify();
             }
         }
