@@ -88,7 +88,7 @@ public class Network : SingletonMonoBehavior<Network> {
 		for (int i = 0, max = 3; i < max; i++) {
 			try{
 				remoteUdpEndPoint = new IPEndPoint (IPAddress.Parse (host), port);
-				udpClient = new UdpClient(hostAddress.AddressFamily);
+				udpClient = new UdpClient(0, hostAddress.AddressFamily);
 			}catch(Exception ex){
 				udpClient = null;
 				LogUtility.LogError("UdpSocket ex:"+ex);
