@@ -63,7 +63,7 @@ public class Network : SingletonMonoBehavior<Network> {
 
 	/// <summary>
 	/// Closing the TcpClient makes its pending callbacks fail the AsyncState check or throw, so
-	/// they do not touch new state.
+	/// they do not touch new state; the link state and the send flag start afresh for the next Init.
 	/// </summary>
 	public void Clear(){
 		if (actionList != null) {
@@ -73,9 +73,11 @@ public class Network : SingletonMonoBehavior<Network> {
 			tcpClient.Close ();
 			tcpClient = null;
 		}
+		networkState = ENetworkState.None;
 		recvOffset = 0;
 		lock (sendMessageList) {
 			sendMessageList.Clear ();
+			sendPending = false;
 		}
 		lock (recvMessageList) {
 			recvMessageList.Clear ();
