@@ -10,11 +10,8 @@ public class LaunchTests : WorldTest
         string token = SDK.ChannelManager.Instance.loginData.accessToken;
         Assert.Equal(StringUtility.GetMd5Value(SystemInfo.deviceUniqueIdentifier), token);
         Assert.True(Network.Instance.IsTcpAvailable());
-        Assert.StartsWith("游客", UserManager.Instance.nickname);
-        World.RunUntil(() => World.Find("NameField").GetComponent<UnityEngine.UI.InputField>().text != "");
-        string shown = World.runner.Show();
-        Assert.Contains("[HomeUI]", shown);
-        Assert.Contains("NameField: [" + UserManager.Instance.nickname + "]", shown);
-        Assert.Contains("BestText: 历史最佳：0", shown);
+        Assert.Contains("[HomeUI]", World.launchScreen);
+        Assert.Contains("NameField: [游客" + UserManager.Instance.playerId + "]", World.launchScreen);
+        Assert.Contains("BestText: 历史最佳：0", World.launchScreen);
     }
 }

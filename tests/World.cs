@@ -18,12 +18,22 @@ public static class World
 
     static World()
     {
-        server = new Server(new Settings { HttpPort = 0, TcpPort = 0 });
+        server = new Server(new Settings { HttpPort = 0, TcpPort = 0, MapSize = 2000 });
         server.Start();
         Debug.verbose = Environment.GetEnvironmentVariable("SNAKE_LOG") == "1";
         runner = Runner.Start(new[] { "--url", "http://127.0.0.1:" + server.HttpPort + "/server", "--location", "广东,深圳" });
         RunUntil(() => UserManager.Instance.playerId != 0);
+        RunUntil(() => Shown("TutorialUI"), 2);
+        launchScreen = runner.Show();
+        tutorialShownAtLaunch = Shown("TutorialUI");
+        Do("send TutorialUI OnOkClick");
     }
+
+    /// <summary>What show printed right after launch.</summary>
+    public static readonly string launchScreen;
+
+    /// <summary>Whether the tutorial opened for the new user at launch (the launch closes it).</summary>
+    public static readonly bool tutorialShownAtLaunch;
 
     /// <summary>Builds and launches the shared scene on first use.</summary>
     public static void Ready() { }
@@ -60,6 +70,42 @@ public static class World
     {
         string output = runner.Command(command);
         Assert.True(output == null, output);
+    }
+
+    public static T Get<T>(object target, string field)
+    {
+        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        {
+            var f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+            if (f != null) return (T)f.GetValue(target);
+        }
+        throw new MissingFieldException(target.GetType().Name, field);
+    }
+
+    public static SnakeController MySnake { get { return Get<SnakeController>(Battle.Instance, "mySnakeController"); } }
+
+    public static GameServer.Player Me { get { return server.game.FindPlayer((int)UserManager.Instance.playerId); } }
+
+    /// <summary>From the home screen into a battle, as a player types a name and presses Start.</summary>
+    public static void StartBattle(string name = "snake")
+    {
+        Assert.True(RunUntil(() => UserManager.Instance.playerId != 0 && Shown("HomeUI")));
+        Run(3.1f);
+        Do("set NameField " + name);
+        Do("send HomeUI OnStartBtnClick");
+        Assert.True(RunUntil(() => MySnake != null && MySnake.syncedTargetPosList.Count + MySnake.bodyParts.Count > 0));
+    }
+
+    /// <summary>Back to the home screen, by Exit.</summary>
+    public static void ExitBattle()
+    {
+        Do("send BattleUI OnExitBtnClick");
+        Assert.True(RunUntil(() => !Shown("BattleUI") && Find("HomeUI").GetComponent<CanvasGroup>().alpha > 0.99f));
+    }
+
+    public static string Toast()
+    {
+        return Shown("Hint") ? Text("Hint") : null;
     }
 
     public static GameObject Find(string name) { return Scene.Find(name); }

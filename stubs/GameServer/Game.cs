@@ -55,7 +55,7 @@ namespace GameServer
 
     public class Game
     {
-        public const int MapSize = 6000, Cell = 1000, Cols = MapSize / Cell, TargetBeans = 600;
+        public const int Cols = 6, TargetBeans = 600;
         public const float Step = 0.025f, Speed = 4f;
         public static readonly int[] SkinIds = { 10001, 10002, 10003, 10004, 10005, 10006, 10007, 10008, 10009 };
         public const int BuyLifeGold = 20, VoicePrice = 10, ReviveWaitMs = 10000;
@@ -77,7 +77,20 @@ namespace GameServer
         ulong bestScore;
         long bestId;
 
-        public Game(Server server) { this.server = server; }
+        readonly int MapSize, Cell;
+
+        public Game(Server server)
+        {
+            this.server = server;
+            MapSize = server.settings.MapSize;
+            Cell = MapSize / Cols;
+        }
+
+        /// <summary>A player by id, for looking at what the server keeps.</summary>
+        public Player FindPlayer(int id)
+        {
+            lock (sync) return playersByToken.Values.FirstOrDefault(p => p.id == id);
+        }
 
         public static int SkinPrice(int skinId) { return skinId == SkinIds[0] ? 0 : 40 + 20 * (skinId - SkinIds[1]); }
 
@@ -95,14 +108,14 @@ namespace GameServer
 
         float RandomPos() { return (float)(random.NextDouble() - 0.5) * (MapSize - 1000); }
 
-        public static int AreaOf(float x, float y)
+        public int AreaOf(float x, float y)
         {
             int cx = Math.Clamp((int)((x + MapSize / 2) / Cell), 0, Cols - 1);
             int cy = Math.Clamp((int)((y + MapSize / 2) / Cell), 0, Cols - 1);
             return cy * Cols + cx;
         }
 
-        static HashSet<int> AreasAround(float x, float y)
+        HashSet<int> AreasAround(float x, float y)
         {
             int a = AreaOf(x, y), cx = a % Cols, cy = a / Cols;
             var set = new HashSet<int>();
@@ -119,7 +132,7 @@ namespace GameServer
             return b;
         }
 
-        static com.solvenor.snake.network.Bean ToProto(Bean b)
+        com.solvenor.snake.network.Bean ToProto(Bean b)
         {
             return new com.solvenor.snake.network.Bean
             {
@@ -218,14 +231,9 @@ namespace GameServer
             }
         }
 
-        /// <summary>The guide steps a player's client reported, for the tutorial's checks.</summary>
-        public List<int> GuideSteps(int playerId)
-        {
-            lock (sync) return playersByToken.Values.First(p => p.id == playerId).guideSteps.ToList();
-        }
-
         void Verify(Session session, UserVerifyRequest req)
         {
+            if (server.settings.DropVerifies > 0) { server.settings.DropVerifies--; return; }
             string token = req.token ?? "";
             bool isNew = !playersByToken.TryGetValue(token, out Player p);
             if (isNew)
@@ -286,7 +294,7 @@ namespace GameServer
             p.viewY = p.snake.y;
             p.areas = AreasAround(p.viewX, p.viewY);
             p.inView.Clear();
-            var resp = new JoinRoomResponse { roomId = RoomId, playerId = p.snake.id, mapWidth = MapSize, mapHeight = MapSize, moveRate = Speed / Step, countDown = 0 };
+            var resp = new JoinRoomResponse { roomId = RoomId, playerId = p.snake.id, mapWidth = (uint)MapSize, mapHeight = (uint)MapSize, moveRate = Speed / Step, countDown = 0 };
             foreach (SnakeState s in snakes)
                 if (s.alive && (s == p.snake || p.areas.Contains(AreaOf(s.x, s.y)))) { resp.snakeList.Add(ToProto(s)); p.inView.Add(s.id); }
             foreach (Bean b in beans.Values) if (p.areas.Contains(AreaOf(b.x, b.y))) resp.beanList.Add(ToProto(b));

@@ -27,9 +27,12 @@ namespace GameServer
         public string Announcement = "欢迎来到暴走贪吃蛇";
         public int Gold = 100;
         public int Bots = 1;
+        public int MapSize = 6000;
+        /// <summary>How many verify requests go unanswered, as from a server under load.</summary>
+        public int DropVerifies;
 
         /// <summary>--http-port, --tcp-port (TCP and UDP), --new-version, --download-url, --force,
-        /// --state, --banned (comma-separated), --announcement, --gold, --bots.</summary>
+        /// --state, --banned (comma-separated), --announcement, --gold, --bots, --map-size.</summary>
         public static Settings Parse(string[] args)
         {
             var s = new Settings();
@@ -48,6 +51,7 @@ namespace GameServer
                     case "--announcement": s.Announcement = v; break;
                     case "--gold": s.Gold = int.Parse(v); break;
                     case "--bots": s.Bots = int.Parse(v); break;
+                    case "--map-size": s.MapSize = int.Parse(v); break;
                     default: throw new ArgumentException("unknown setting " + args[i]);
                 }
             }
