@@ -62,16 +62,18 @@ public class Network : SingletonMonoBehavior<Network> {
 	}
 
 	/// <summary>
-	/// Closing the TcpClient makes its pending callbacks fail the AsyncState check or throw, so
-	/// they do not touch new state; the link state and the send flag start afresh for the next Init.
+	/// The TcpClient is dropped before it is closed, so the callbacks its closing completes fail the
+	/// AsyncState check and do not touch new state; the link state and the send flag start afresh
+	/// for the next Init.
 	/// </summary>
 	public void Clear(){
 		if (actionList != null) {
 			actionList.Clear ();
 		}
 		if (tcpClient != null) {
-			tcpClient.Close ();
+			TcpClient oldClient = tcpClient;
 			tcpClient = null;
+			oldClient.Close ();
 		}
 		networkState = ENetworkState.None;
 		recvOffset = 0;

@@ -1,6 +1,7 @@
 using System.Linq;
 using com.solvenor.snake.network;
 using UnityEngine;
+using Example;
 using Xunit;
 
 public class BattleTests : WorldTest
@@ -25,13 +26,13 @@ public class BattleTests : WorldTest
 
         World.StartBattle("snake");
         Assert.True(World.RunUntil(() => !World.Shown("HomeUI")));
-        Assert.Equal(1000f, World.Find("lineTop").transform.localPosition.y);
-        Assert.Equal(-1000f, World.Find("lineLeft").transform.localPosition.x);
+        Assert.Equal(1500f, World.Find("lineTop").transform.localPosition.y);
+        Assert.Equal(-1500f, World.Find("lineLeft").transform.localPosition.x);
         Assert.True(World.RunUntil(() => World.Text("MyScore") != "0" && World.Text("MyRank") != "0"));
         Assert.True(World.RunUntil(() => Object.FindObjectOfType<RankUI>().gameObject.GetComponentsInChildren<RankItem>().Any(i => i.nameText.text == "snake")));
         Vector3 head = World.MySnake.curHeadPos;
         Vector3 point = World.Find("MyPoint").transform.localPosition;
-        Assert.InRange(point.x, head.x * 200 / 2000 - 2, head.x * 200 / 2000 + 2);
+        Assert.InRange(point.x, head.x * 200 / 3000 - 2, head.x * 200 / 3000 + 2);
         World.ExitBattle();
     }
 
@@ -42,5 +43,215 @@ public class BattleTests : WorldTest
         Assert.Equal("输入过长，请重新输入", World.Toast());
         Start(new string('长', 7));
         Assert.True(World.RunUntil(() => World.Toast() == "名字长度过长，请重新输入"));
+    }
+
+    [Fact]
+    public void RockerDragSteersAndTheSpeedButtonDashes()
+    {
+        World.StartBattle();
+        GlobalSetting.OperationSensitivity = 50;
+        OperationManager.Instance.OnSensitivityChange();
+        World.Do("down 640 360");
+        Vector2 start = World.MySnake.localTargetDir;
+        World.Do("drag 640 560");
+        Vector2 dir = World.MySnake.localTargetDir;
+        Assert.Equal(((Vector2)(start * 80) + new Vector2(0, 200)).normalized.y, dir.y, 3);
+        Assert.True(World.RunUntil(() => System.Math.Abs(World.Me.snake.targetY - dir.y) < 0.01f));
+        World.Do("send Battle OnSpeedUpBtnDown");
+        Assert.True(World.RunUntil(() => World.Me.snake.dash));
+        World.Do("send Battle OnSpeedUpBtnUp");
+        Assert.True(World.RunUntil(() => !World.Me.snake.dash));
+        World.Do("up 640 560");
+        Vector3 before = World.MySnake.curHeadPos;
+        Assert.True(World.RunUntil(() => Vector3.Distance(World.MySnake.curHeadPos, before) > 20));
+        World.Run(0.1f);
+        Vector3 cam = Battle.Instance.worldCam.transform.position;
+        Assert.Equal(World.MySnake.head.transform.position.x, cam.x, 1);
+        World.ExitBattle();
+    }
+
+    static FoodController[] Foods()
+    {
+        return World.Find("Foods").GetComponentsInChildren<FoodController>().Where(f => f.gameObject.activeSelf && f.isVisible).ToArray();
+    }
+
+    [Fact]
+    public void EatenBeansFlyToTheEaterAndTheVisualAreaFollowsTheHead()
+    {
+        World.StartBattle();
+        uint weight = World.MySnake.weight;
+        FoodController[] before = Foods();
+        Assert.NotEmpty(before);
+        Assert.True(World.RunUntil(() =>
+        {
+            Vector3 head = World.MySnake.curHeadPos;
+            FoodController food = Foods().OrderBy(f => Vector3.Distance(f.transform.position, head)).First();
+            Battle.Instance.SetTargetDirection(food.transform.position - head);
+            return World.MySnake.weight > weight;
+        }, 30));
+        Assert.True(World.RunUntil(() => before.Any(f => !f.gameObject.activeSelf && f.transform.localScale == Vector3.zero)));
+        var pool = World.Get<System.Collections.Generic.List<FoodController>>(Battle.Instance, "foodBufferPool");
+        Assert.Contains(before.First(f => !f.gameObject.activeSelf), pool);
+
+        var areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
+        Battle.Instance.SetTargetDirection(new Vector2(-World.MySnake.curHeadPos.x, -World.MySnake.curHeadPos.y));
+        Assert.True(World.RunUntil(() => World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList") != areas, 30));
+        areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
+        Assert.All(Foods(), f => Assert.Contains(f.areaID, areas));
+        World.ExitBattle();
+    }
+
+    /// <summary>Dashes into the nearest wall and waits for the kill push.</summary>
+    static SnakeController DieAtTheWall()
+    {
+        SnakeController me = World.MySnake;
+        Vector3 head = me.curHeadPos;
+        Battle.Instance.SetTargetDirection(System.Math.Abs(head.x) > System.Math.Abs(head.y)
+            ? new Vector2(System.Math.Sign(head.x), 0) : new Vector2(0, System.Math.Sign(head.y)));
+        Battle.Instance.OnSpeedUpBtnDown();
+        Assert.True(World.RunUntil(() => me.curSnakeState == (uint)SnakeState.Die, 30));
+        return me;
+    }
+
+    [Fact]
+    public void DeathFadesThenReviveBuysALifeOrIsRefused()
+    {
+        World.StartBattle();
+        SnakeController me = DieAtTheWall();
+        World.Run(0.5f);
+        Assert.True(World.Get<SpriteRenderer>(me.head, "headSpr").color.a < 1);
+        Assert.False(World.Shown("RevivePanel") || World.Shown("AchievementPanel"));
+        Assert.True(World.RunUntil(() => World.Shown("RevivePanel") || World.Shown("AchievementPanel")));
+        string panel = World.Shown("RevivePanel") ? "RevivePanel" : "AchievementPanel";
+        World.Run(0.2f);
+        Assert.Matches(@"立刻复活\(\d\)", World.Find(panel).GetComponentsInChildren<UnityEngine.UI.Text>().First(t => t.name == "Countdown").text);
+
+        World.Me.gold = 0;
+        World.Do("send BattleUI OnReviveBtnClick");
+        World.Run(0.5f);
+        Assert.Null(World.MySnake);
+        Assert.True(World.Shown(panel));
+
+        World.Me.gold = 100;
+        World.Do("send BattleUI OnReviveBtnClick");
+        Assert.True(World.RunUntil(() => World.MySnake != null && World.MySnake != me));
+        Assert.False(World.Shown(panel));
+        Assert.True(World.RunUntil(() => UserManager.Instance.gold == 80));
+        World.ExitBattle();
+    }
+
+    [Fact]
+    public void ACountdownThatRunsOutClearsTheBattle()
+    {
+        World.StartBattle();
+        DieAtTheWall();
+        Assert.True(World.RunUntil(() => World.Shown("RevivePanel") || World.Shown("AchievementPanel")));
+        World.Run(UserManager.Instance.reviveWaitTime);
+        Assert.False(World.Shown("RevivePanel") || World.Shown("AchievementPanel"));
+        Assert.Empty(World.Get<System.Collections.IList>(Battle.Instance, "snakeList"));
+        Assert.Empty(Foods());
+        World.ExitBattle();
+    }
+
+    [Fact]
+    public void RankTodaysBestAndTheAchievementAtDeath()
+    {
+        World.StartBattle();
+        RankItem top = World.Find("RankList").GetComponentsInChildren<RankItem>().First(i => i.gameObject.activeSelf);
+        Assert.True(World.RunUntil(() => top.nameText.text != ""));
+        Assert.Equal("1", top.rankText.text);
+        Assert.NotEqual("", World.Text("BestName"));
+        DieAtTheWall();
+        Assert.True(World.RunUntil(() => World.Shown("AchievementPanel")));
+        var type = World.Get<EAchievementType>(Battle.Instance, "achievementType");
+        string title = type == EAchievementType.RankTop ? "RankTopTitle" : type == EAchievementType.Breakthrough ? "BreakthroughTitle" : "BestOfTodayTitle";
+        Assert.True(World.Shown(title));
+        Assert.Equal("本轮长度:" + UserManager.Instance.myScore, World.Find("AchievementPanel").GetComponentsInChildren<UnityEngine.UI.Text>().First(t => t.name == "Length").text);
+        World.ExitBattle();
+    }
+
+    [Fact]
+    public void AchievementAtDeathLetsTheLastMatchingRuleWin()
+    {
+        var battle = (Battle)System.Activator.CreateInstance(typeof(Battle), true);
+        var me = (SnakeController)System.Activator.CreateInstance(typeof(SnakeController), true);
+        var rank = new System.Collections.Generic.List<PlayerScore> { new PlayerScore { playerId = 7 }, new PlayerScore { playerId = 5 } };
+        Scene.Set(battle, "mySnakeID", 5u);
+        Scene.Set(battle, "mySnakeController", me);
+        Scene.Set(battle, "curRankList", rank);
+        int highest = UserManager.Instance.highestScore;
+        System.Func<uint, long, ulong, int, EAchievementType> check = (weight, bestId, bestScore, record) =>
+        {
+            me.weight = weight;
+            UserManager.Instance.highestScore = record;
+            Scene.Set(battle, "bestPlayerID", bestId);
+            Scene.Set(battle, "bestPlayerScore", bestScore);
+            Scene.Set(battle, "achievementType", EAchievementType.Dead);
+            typeof(Battle).GetMethod("CheckDeadAchivement", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(battle, null);
+            return World.Get<EAchievementType>(battle, "achievementType");
+        };
+        Assert.Equal(EAchievementType.RankTop, check(50, 7, 500, 100));
+        Assert.Equal(2, World.Get<int>(battle, "myRankNum"));
+        Assert.Equal(EAchievementType.Breakthrough, check(150, 7, 500, 100));
+        Assert.Equal(150, UserManager.Instance.highestScore);
+        Assert.Equal(EAchievementType.BestOfToday, check(150, 5, 240, 200));
+        Assert.Equal(EAchievementType.RankTop, check(150, 5, 250, 200));
+        rank.Clear();
+        Assert.Equal(EAchievementType.Dead, check(150, 7, 500, 200));
+        UserManager.Instance.highestScore = highest;
+    }
+
+    [Fact]
+    public void AKillNearThePlayerShowsAnEmoji()
+    {
+        World.StartBattle();
+        RoomManager.Instance.onKillEvent(ResultCode.RESULT_SUCCESS, new KillPush { killerId = Battle.Instance.mySnakeID, killedId = 999 });
+        World.Run(0.1f);
+        Emoji emoji = World.Find("Emojis").GetComponentsInChildren<Emoji>().FirstOrDefault(e => e.gameObject.activeSelf);
+        Assert.NotNull(emoji);
+        Assert.StartsWith("emoji_happy_", World.Get<UnityEngine.UI.Image>(emoji, "img").sprite.name);
+        World.ExitBattle();
+    }
+
+    [Fact]
+    public void NoticesScrollTheHeartbeatShowsThePingAndFpsIsLabelled()
+    {
+        World.StartBattle("notice");
+        Assert.True(World.RunUntil(() => World.Shown("RoomNotice") && World.Find("RoomNotice").GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "notice 进入了房间")));
+        Transform line = World.Find("RoomNotice").GetComponentsInChildren<UnityEngine.UI.Text>().First().transform;
+        float x = line.localPosition.x;
+        World.Run(0.5f);
+        Assert.True(line.localPosition.x < x);
+        Assert.True(World.RunUntil(() => World.Find("NetIcon").GetComponent<UnityEngine.UI.Image>().sprite != null));
+        Assert.StartsWith("net_wifi_", World.Find("NetIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Assert.StartsWith(" FPS : ", World.scene.fpsLabel.text);
+        World.ExitBattle();
+
+        Network.Instance.Clear();
+        UserManager.Instance.ConnectServerAndVerify();
+        GameObject banner = World.Find("ToastAnnouncementUI").GetComponentsInChildren<UnityEngine.UI.Text>().First().gameObject;
+        banner.transform.parent.gameObject.SetActive(false);
+        Assert.True(World.RunUntil(() => banner.activeInHierarchy));
+        Assert.Equal(World.server.settings.Announcement, banner.GetComponent<UnityEngine.UI.Text>().text);
+        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
+        World.ExitBattle();
+    }
+
+    [Fact]
+    public void ANetworkErrorToastsAndEndsTheBattleAndAnUnansweredVerifyReconnects()
+    {
+        World.StartBattle();
+        World.Me.session.client.Close();
+        Assert.True(World.RunUntil(() => World.Toast() == "#网络异常# RecvError"));
+        Assert.True(World.RunUntil(() => !World.Shown("BattleUI") && World.Shown("HomeUI")));
+        Assert.Equal(0, UserManager.Instance.playerId);
+
+        World.server.settings.DropVerifies = 1;
+        UserManager.Instance.ConnectServerAndVerify();
+        Assert.True(World.RunUntil(() => UserManager.Instance.playerId != 0));
+        Assert.Equal(0, World.server.settings.DropVerifies);
+        // Play was hit before the error, so the verify takes the player back into a room.
+        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
+        World.ExitBattle();
     }
 }

@@ -1,7 +1,8 @@
+extern alias server;
 using System;
 using System.Threading;
 using Example;
-using GameServer;
+using server::GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +19,7 @@ public static class World
 
     static World()
     {
-        server = new Server(new Settings { HttpPort = 0, TcpPort = 0, MapSize = 2000 });
+        server = new Server(new Settings { HttpPort = 0, TcpPort = 0, MapSize = 3000 });
         server.Start();
         Debug.verbose = Environment.GetEnvironmentVariable("SNAKE_LOG") == "1";
         runner = Runner.Start(new[] { "--url", "http://127.0.0.1:" + server.HttpPort + "/server", "--location", "广东,深圳" });
@@ -84,11 +85,12 @@ public static class World
 
     public static SnakeController MySnake { get { return Get<SnakeController>(Battle.Instance, "mySnakeController"); } }
 
-    public static GameServer.Player Me { get { return server.game.FindPlayer((int)UserManager.Instance.playerId); } }
+    public static Player Me { get { return server.game.FindPlayer((int)UserManager.Instance.playerId); } }
 
     /// <summary>From the home screen into a battle, as a player types a name and presses Start.</summary>
     public static void StartBattle(string name = "snake")
     {
+        if (Shown("BattleUI")) ExitBattle();
         Assert.True(RunUntil(() => UserManager.Instance.playerId != 0 && Shown("HomeUI")));
         Run(3.1f);
         Do("set NameField " + name);

@@ -207,7 +207,10 @@ namespace GameServer
                 try { r = await udp.ReceiveAsync(); } catch (Exception) { return; }
                 try
                 {
-                    var msg = ProtoBuf.Serializer.Deserialize<SnakeMessage>(new MemoryStream(r.Buffer));
+                    // The client frames its datagrams like its TCP messages, with the length first.
+                    byte[] b = r.Buffer;
+                    int skip = b.Length >= 4 && IPAddress.NetworkToHostOrder(BitConverter.ToInt32(b, 0)) == b.Length - 4 ? 4 : 0;
+                    var msg = ProtoBuf.Serializer.Deserialize<SnakeMessage>(new MemoryStream(b, skip, b.Length - skip));
                     if (msg.cmd != Cmd.CMD_CONNECT_UDP_REQ) continue;
                     var req = ProtoBuf.Serializer.Deserialize<ConnectUdpRequest>(new MemoryStream(msg.data ?? new byte[0]));
                     bool known = game.LinkUdp(req.snakeId, r.RemoteEndPoint);
