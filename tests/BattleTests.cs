@@ -117,7 +117,10 @@ public class BattleTests : WorldTest
     public void DeathFadesThenReviveBuysALifeOrIsRefused()
     {
         World.StartBattle();
+        uint newest = Foods().Max(f => f.id);
         SnakeController me = DieAtTheWall();
+        Vector3 deadAt = me.curHeadPos;
+        Assert.True(World.RunUntil(() => Foods().Any(f => f.id > newest && Vector3.Distance(f.transform.position, deadAt) < 100)));
         World.Run(0.5f);
         Assert.True(World.Get<SpriteRenderer>(me.head, "headSpr").color.a < 1);
         Assert.False(World.Shown("RevivePanel") || World.Shown("AchievementPanel"));

@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using com.solvenor.snake.network;
+using Example;
+using Xunit;
+
+public class RuleTests : WorldTest
+{
+    static void Call(object target, string method)
+    {
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+    }
+
+    [Fact]
+    public void FramesSplitAcrossReadsWaitForTheirLastByte()
+    {
+        var net = (Network)Activator.CreateInstance(typeof(Network), true);
+        byte[] a = net.MakeByteArray(new SnakeMessage { cmd = Cmd.CMD_HEART_BEAT_RESP }, null);
+        byte[] b = net.MakeByteArray(new SnakeMessage { cmd = Cmd.CMD_GOLD_PUSH }, new GoldPush { goldNum = 7 });
+        Assert.Equal(b.Length - 4, (b[0] << 24) | (b[1] << 16) | (b[2] << 8) | b[3]);
+        byte[] buffer = World.Get<byte[]>(net, "recvBuffer");
+        var received = World.Get<List<SnakeMessage>>(net, "recvMessageList");
+
+        Array.Copy(a, buffer, a.Length);
+        Array.Copy(b, 0, buffer, a.Length, 3);
+        Scene.Set(net, "recvOffset", a.Length + 3);
+        Call(net, "ParseMessage");
+        Assert.Single(received);
+        Assert.Equal(3, World.Get<int>(net, "recvOffset"));
+        Assert.Equal(b[2], buffer[2]);
+
+        Array.Copy(b, 3, buffer, 3, b.Length - 4);
+        Scene.Set(net, "recvOffset", b.Length - 1);
+        Call(net, "ParseMessage");
+        Assert.Single(received);
+
+        buffer[b.Length - 1] = b[b.Length - 1];
+        Scene.Set(net, "recvOffset", b.Length);
+        Call(net, "ParseMessage");
+        Assert.Equal(2, received.Count);
+        Assert.Equal(Cmd.CMD_GOLD_PUSH, received[1].cmd);
+        Assert.Equal(0, World.Get<int>(net, "recvOffset"));
+    }
+
+    [Fact]
+    public void MovesCatchUpAbove12QueuedAndPaceAgainBelow9()
+    {
+        var battle = (Battle)Activator.CreateInstance(typeof(Battle), true);
+        Scene.Set(battle, "isBattleStart", true);
+        Scene.Set(battle, "maxPosCount", 13);
+        Call(battle, "Update");
+        Assert.Equal(10, World.Get<int>(battle, "maxPosCount"));
+        Assert.True(World.Get<bool>(battle, "isFastMove"));
+        Call(battle, "Update");
+        Assert.Equal(8, World.Get<int>(battle, "maxPosCount"));
+        Call(battle, "Update");
+        Assert.False(World.Get<bool>(battle, "isFastMove"));
+        Assert.Equal(7, World.Get<int>(battle, "maxPosCount"));
+        Scene.Set(battle, "maxPosCount", 12);
+        Call(battle, "Update");
+        Assert.False(World.Get<bool>(battle, "isFastMove"));
+    }
+}
