@@ -846,6 +846,8 @@ public class Battle : SingletonMonoBehavior<Battle>
             deadPos = Vector3.zero;
             lastRoomID = 0;
 
+            // A death's revive screen still to come belongs to the battle being left.
+            CancelInvoke("ShowReviveWait");
             mySnakeController = null;
 
             ClearBattleData();

@@ -97,9 +97,12 @@ public class UserManager : SingletonMonoBehavior<UserManager>, INetworkListener
         if (Network.Instance.IsTcpAvailable())
         {
             // A connected but unverified session must verify first; the verify response then sends
-            // the join because isPlayHitted is set.
+            // the join because isPlayHitted is set. A verified one joins now, with nothing pending.
             if (playerId != 0)
+            {
+                isPlayHitted = false;
                 RoomManager.Instance.SendJoinRoom();
+            }
             else
                 SendUserVerify();
         }

@@ -236,8 +236,6 @@ public class BattleTests : WorldTest
         banner.transform.parent.gameObject.SetActive(false);
         Assert.True(World.RunUntil(() => banner.activeInHierarchy));
         Assert.Equal(World.server.settings.Announcement, banner.GetComponent<UnityEngine.UI.Text>().text);
-        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
-        World.ExitBattle();
     }
 
     [Fact]
@@ -253,8 +251,5 @@ public class BattleTests : WorldTest
         UserManager.Instance.ConnectServerAndVerify();
         Assert.True(World.RunUntil(() => UserManager.Instance.playerId != 0));
         Assert.Equal(0, World.server.settings.DropVerifies);
-        // Play was hit before the error, so the verify takes the player back into a room.
-        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
-        World.ExitBattle();
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using com.solvenor.snake.network;
 using Example;
+using Net.Http;
 using Xunit;
 
 public class RuleTests : WorldTest
@@ -60,5 +61,28 @@ public class RuleTests : WorldTest
         Scene.Set(battle, "maxPosCount", 12);
         Call(battle, "Update");
         Assert.False(World.Get<bool>(battle, "isFastMove"));
+    }
+
+    static ServerResponse Lookup(string data, out bool parsed)
+    {
+        var resp = new ServerResponse();
+        parsed = resp.ParseFromJson(LitJson.JsonMapper.ToObject("{\"error\":2,\"msg\":\"m\",\"data\":{" + data + "}}"));
+        return resp;
+    }
+
+    [Fact]
+    public void TheLookupAnswerIsRefusedWhenAKeyIsMissingOrNotANumber()
+    {
+        const string full = "\"download_url\":\"u\",\"new_version\":\"2.0\",\"force\":1,\"ip\":\"127.0.0.1\",\"port\":9000,\"state\":3";
+        ServerResponse resp = Lookup(full, out bool parsed);
+        Assert.True(parsed);
+        Assert.Equal(HttpResultCode.OldVersion, resp.errorCode);
+        Assert.Equal(("u", "2.0", 1, "127.0.0.1", 9000, 3), (resp.downloadUrl, resp.newVersion, resp.force, resp.ip, resp.port, resp.state));
+        Lookup(full.Replace("\"ip\":\"127.0.0.1\",", ""), out parsed);
+        Assert.False(parsed);
+        Lookup(full.Replace("9000", "\"x\""), out parsed);
+        Assert.False(parsed);
+        Lookup(full.Replace("\"new_version\":\"2.0\",", ""), out parsed);
+        Assert.False(parsed);
     }
 }

@@ -57,7 +57,7 @@ public static class World
     static void Frame()
     {
         Engine.RunFrame(0.025f);
-        Thread.Sleep(3);
+        Thread.Sleep(10);
     }
 
     /// <summary>Runs frames for that many game seconds.</summary>
@@ -96,6 +96,7 @@ public static class World
         Do("set NameField " + name);
         Do("send HomeUI OnStartBtnClick");
         Assert.True(RunUntil(() => MySnake != null && MySnake.syncedTargetPosList.Count + MySnake.bodyParts.Count > 0));
+        Run(0.1f);
     }
 
     /// <summary>Back to the home screen, by Exit.</summary>
@@ -103,6 +104,23 @@ public static class World
     {
         Do("send BattleUI OnExitBtnClick");
         Assert.True(RunUntil(() => !Shown("BattleUI") && Find("HomeUI").GetComponent<CanvasGroup>().alpha > 0.99f));
+    }
+
+    /// <summary>Back on the home screen, logged in, with no screen or dialog open over it.</summary>
+    public static void Home()
+    {
+        if (Shown("BattleUI")) ExitBattle();
+        var nav = Find("Navigation").GetComponent<UI.NavigationUI>();
+        for (UI.BaseUI cur = Get<UI.BaseUI>(nav, "currentUI"); cur != null && cur != nav.rootUI; cur = Get<UI.BaseUI>(nav, "currentUI")) nav.PopUI();
+        foreach (string dialog in new[] { "MaintenanceDialog", "QuitDialog", "SharePlatforms" }) Find(dialog).SetActive(false);
+        Assert.True(RunUntil(() => UserManager.Instance.playerId != 0));
+        Assert.True(Opened("HomeUI"));
+    }
+
+    /// <summary>Waits until a screen has faded in, as a person would before pressing its buttons.</summary>
+    public static bool Opened(string screen)
+    {
+        return RunUntil(() => Shown(screen) && Find(screen).GetComponent<CanvasGroup>().alpha > 0.99f);
     }
 
     public static string Toast()

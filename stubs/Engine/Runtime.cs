@@ -191,6 +191,7 @@ namespace UnityEngine
         protected readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
         public void Call(string method, params object[] args) { Record(method, args); }
+        public override string ToString() { return className; }
         protected void Record(string method, object[] args)
         {
             calls.Add(className + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
