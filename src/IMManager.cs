@@ -93,13 +93,15 @@ public class IMManager : SingletonMonoBehavior<IMManager> {
     }
 
     /// <summary>
-    /// currentChannel is not cleared here, so RecordStop and a later Login still use it.
+    /// currentChannel is not cleared here, so RecordStop and a later Login still use it; it leaves
+    /// the added channels, so LoginChannel joins it again on return to the same room.
     /// </summary>
     public void LogoutChannel()
     {
         if (currentChannel != null)
         {
             imSdk.LogoutChannel(currentChannel);
+            addedChannels.Remove(currentChannel);
         }
     }
 

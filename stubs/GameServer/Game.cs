@@ -23,6 +23,7 @@ namespace GameServer
         public Session session;
         public SnakeState snake;
         public bool inRoom;
+        public ulong friendId;
         public float viewX, viewY;
         public HashSet<int> areas = new HashSet<int>();
         public HashSet<uint> inView = new HashSet<uint>();
@@ -277,6 +278,7 @@ namespace GameServer
             // There is one room, so a friend's room (req.friendId) is always this one.
             ExitRoom(p);
             p.nickname = req.playerName;
+            p.friendId = req.friendId;
             p.inRoom = true;
             p.snake = NewSnake(p, p.nickname, p.selectedSkinId);
             Send(p, Cmd.CMD_JOIN_ROOM_RESP, ResultCode.RESULT_SUCCESS, EnterResponse(p));

@@ -213,8 +213,9 @@ namespace GameServer
                     var msg = ProtoBuf.Serializer.Deserialize<SnakeMessage>(new MemoryStream(b, skip, b.Length - skip));
                     if (msg.cmd != Cmd.CMD_CONNECT_UDP_REQ) continue;
                     var req = ProtoBuf.Serializer.Deserialize<ConnectUdpRequest>(new MemoryStream(msg.data ?? new byte[0]));
-                    bool known = game.LinkUdp(req.snakeId, r.RemoteEndPoint);
-                    SendUdp(r.RemoteEndPoint, Message(Cmd.CMD_CONNECT_UDP_REQ, known ? ResultCode.RESULT_SUCCESS : ResultCode.RESULT_FAILED, null));
+                    // Only a snake in play is linked and answered; the client keeps announcing until then.
+                    if (game.LinkUdp(req.snakeId, r.RemoteEndPoint))
+                        SendUdp(r.RemoteEndPoint, Message(Cmd.CMD_CONNECT_UDP_REQ, ResultCode.RESULT_SUCCESS, null));
                 }
                 catch (Exception e) { Console.Error.WriteLine("udp: " + e.Message); }
             }

@@ -1,0 +1,99 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SocialTests : WorldTest
+{
+    [Fact]
+    public void AnInviteOpenedByThePlatformJoinsTheFriendsRoomAndLeavingLooksTheServerUpAgain()
+    {
+        World.Home();
+        long me = UserManager.Instance.playerId;
+        UI.ToastShareUI.Instance.ShowInviteFriend();
+        string link = World.Get<string>(UI.ToastShareUI.Instance, "shareUrl");
+        World.Do("send ToastShareUI OnCancelBtnClick");
+        World.Do("send Game OniOSOpenFromUri " + link + "&from=singlemessage");
+        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
+        Assert.Equal((ulong)me, World.Me.friendId);
+
+        World.ExitBattle();
+        Assert.Equal(0, UserManager.Instance.friendId);
+        Assert.True(World.RunUntil(() => UserManager.Instance.playerId != 0 && World.Me.session != null));
+
+        string json = "{\"player_id\":" + me + ",\"server_ip\":\"localhost\",\"server_port\":\"" + World.server.TcpPort + "\"}";
+        World.Do("send Game onOpenFromUri " + json);
+        Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
+        Assert.Equal("localhost", UserManager.Instance.GetServerName());
+        World.ExitBattle();
+        Assert.True(World.RunUntil(() => UserManager.Instance.GetServerName() == "127.0.0.1"));
+        World.Home();
+    }
+
+    [Fact]
+    public void TheIosUrlAndTheAndroidJsonGiveTheSameFriend()
+    {
+        World.Home();
+        var game = World.Find("Game").GetComponent<Game>();
+        var parse = typeof(Game).GetMethod("OniOSOpenFromUri", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        parse.Invoke(game, new object[] { "http://h/open?player_id=77&server_ip=10.0.0.9" });
+        Assert.Equal(0, UserManager.Instance.friendId);
+        Assert.True(World.RunUntil(() => UserManager.Instance.playerId != 0));
+        World.Do("send Game onOpenFromUri {\"player_id\":\"77\"}");
+        Assert.Equal(0, UserManager.Instance.friendId);
+    }
+
+    [Fact]
+    public void VoiceChatLogsInJoinsTheRoomChannelRecordsSendsAndShowsTheSpeakerAndRegion()
+    {
+        World.StartBattle("voice");
+        var sdk = YunvaIM.YunVaImSDK.instance;
+        Assert.True(World.RunUntil(() => sdk.channels.Contains("127.0.0.1/" + RoomManager.Instance.roomId)));
+        Assert.NotEqual(0u, RoomManager.Instance.roomId);
+        Assert.Equal("广东深圳", IMManager.Instance.RegionFlag);
+        Assert.True(World.RunUntil(() => World.Me.region == "广东深圳"));
+        Assert.True(World.RunUntil(() => World.Find("Names").GetComponentsInChildren<NicknameUI>().Any(n => n.nameText.text == "voice" && n.regionText.text == "广东深圳" && n.regionText.gameObject.activeSelf)));
+
+        World.Me.voiceTurns = 0;
+        World.Do("send VoicePanel OnStartRecordClick");
+        Assert.True(World.RunUntil(() => World.Shown("RecordCountdown")));
+        Assert.True(World.Shown("Speaking"));
+        Assert.Equal("10", World.Text("VoicePrice"));
+        Assert.True(World.RunUntil(() => World.Shown("Speaker")));
+        Assert.Equal(sdk.nickname, World.Text("SpeakerName"));
+        Assert.False(World.Shown("RecordCountdown"));
+        Assert.EndsWith(".amr", sdk.played.Last());
+        Assert.False(World.Find("VoiceButton").GetComponent<UnityEngine.UI.Button>().interactable);
+
+        World.ExitBattle();
+        Assert.DoesNotContain("127.0.0.1/" + World.Get<uint>(Battle.Instance, "lastRoomID"), sdk.channels.Skip(1));
+        Assert.Single(sdk.channels);
+    }
+
+    [Fact]
+    public void TheRegionIsTheCityWhenLongOrTheSameAsTheProvinceElseBoth()
+    {
+        World.Home();
+        foreach (var (province, city, region) in new[] { ("广东", "深圳", "广东深圳"), ("北京", "北京", "北京"), ("新疆", "乌鲁木齐市", "乌鲁木齐市") })
+        {
+            YunvaIM.YunVaImSDK.province = province;
+            YunvaIM.YunVaImSDK.city = city;
+            IMManager.Instance.GetLocation();
+            Assert.Equal(region, IMManager.Instance.RegionFlag);
+        }
+        YunvaIM.YunVaImSDK.province = "广东";
+        YunvaIM.YunVaImSDK.city = "深圳";
+        IMManager.Instance.GetLocation();
+    }
+
+    [Fact]
+    public void TheClientAnnouncesItsSnakeOverUdpUntilADatagramComesBack()
+    {
+        World.StartBattle();
+        Assert.True(World.RunUntil(() => World.Me.session.udp != null));
+        Assert.True(World.RunUntil(() => !World.Get<bool>(Network.Instance, "sendConnUdpInvoked")));
+        Assert.False(Network.Instance.IsInvoking("SendConnUdp"));
+        Vector3 head = World.MySnake.curHeadPos;
+        Assert.True(World.RunUntil(() => Vector3.Distance(World.MySnake.curHeadPos, head) > 20));
+        World.ExitBattle();
+    }
+}
