@@ -16,16 +16,19 @@ public class SocialTests : WorldTest
         Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
         Assert.Equal((ulong)me, World.Me.friendId);
 
+        object session = World.Me.session;
         World.ExitBattle();
         Assert.Equal(0, UserManager.Instance.friendId);
-        Assert.True(World.RunUntil(() => UserManager.Instance.playerId != 0 && World.Me.session != null));
+        Assert.True(World.RunUntil(() => World.Me.session != null && World.Me.session != session));
 
         string json = "{\"player_id\":" + me + ",\"server_ip\":\"localhost\",\"server_port\":\"" + World.server.TcpPort + "\"}";
         World.Do("send Game onOpenFromUri " + json);
         Assert.True(World.RunUntil(() => World.Shown("BattleUI") && World.MySnake != null));
         Assert.Equal("localhost", UserManager.Instance.GetServerName());
+        session = World.Me.session;
         World.ExitBattle();
-        Assert.True(World.RunUntil(() => UserManager.Instance.GetServerName() == "127.0.0.1"));
+        Assert.True(World.RunUntil(() => World.Me.session != null && World.Me.session != session));
+        Assert.Equal("127.0.0.1", UserManager.Instance.GetServerName());
         World.Home();
     }
 
