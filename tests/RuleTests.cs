@@ -85,4 +85,18 @@ public class RuleTests : WorldTest
         Lookup(full.Replace("\"new_version\":\"2.0\",", ""), out parsed);
         Assert.False(parsed);
     }
+
+    class Failing : UnityEngine.MonoBehaviour
+    {
+        void Update() { throw new InvalidOperationException("broken script"); }
+    }
+
+    [Fact]
+    public void AnUncaughtScriptErrorIsReportedToAnalytics()
+    {
+        var go = new UnityEngine.GameObject("Failing", typeof(Failing));
+        World.Run(0.05f);
+        UnityEngine.Object.DestroyImmediate(go);
+        Assert.Contains(DataEye.DCAgent.errors, e => e.StartsWith("InvalidOperationException: broken script"));
+    }
 }
