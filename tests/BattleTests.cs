@@ -94,8 +94,11 @@ public class BattleTests : WorldTest
         Assert.Contains(before.First(f => !f.gameObject.activeSelf), pool);
 
         var areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
-        Battle.Instance.SetTargetDirection(new Vector2(-World.MySnake.curHeadPos.x, -World.MySnake.curHeadPos.y));
-        Assert.True(World.RunUntil(() => World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList") != areas, 30));
+        Assert.True(World.RunUntil(() =>
+        {
+            Battle.Instance.SetTargetDirection(new Vector2(-World.MySnake.curHeadPos.x, -World.MySnake.curHeadPos.y));
+            return World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList") != areas;
+        }, 30));
         areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
         Assert.All(Foods(), f => Assert.Contains(f.areaID, areas));
         World.ExitBattle();
