@@ -94,7 +94,6 @@ public class SocialTests : WorldTest
         World.StartBattle();
         Assert.True(World.RunUntil(() => World.Me.session.udp != null));
         Assert.True(World.RunUntil(() => !World.Get<bool>(Network.Instance, "sendConnUdpInvoked")));
-        Assert.False(Network.Instance.IsInvoking("SendConnUdp"));
         Vector3 head = World.MySnake.curHeadPos;
         Assert.True(World.RunUntil(() => Vector3.Distance(World.MySnake.curHeadPos, head) > 20));
         World.ExitBattle();

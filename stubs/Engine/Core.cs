@@ -70,8 +70,6 @@ namespace UnityEngine
         internal bool active = true;
         internal bool inScene;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -247,8 +245,6 @@ namespace UnityEngine
             timers.Add(new Engine.Timer { method = method, at = Time.time + time, repeat = repeatRate });
         }
         public void CancelInvoke(string method) { timers.RemoveAll(t => t.method == method); }
-        public void CancelInvoke() { timers.Clear(); }
-        public bool IsInvoking(string method) { return timers.Exists(t => t.method == method); }
     }
 
     /// <summary>The frame loop: what the engine does between the scripts' calls.</summary>
