@@ -38,7 +38,7 @@ namespace DG.Tweening
         {
             var t = new Tweener { target = target, duration = duration, begin = begin, distance = distance };
             running.Add(t);
-            return (Tweener)t;
+            return t;
         }
 
         void Step(float dt)
