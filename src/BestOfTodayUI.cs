@@ -13,6 +13,7 @@ public class BestOfTodayUI : MonoBehaviour
 	{
 		this.nameText.text = string.Empty;
 		this.scoreText.text = string.Empty;
+		this.curBestScore = 0;
 	}
 
 	public void RefreshContent(string name, ulong score)

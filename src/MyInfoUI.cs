@@ -13,6 +13,8 @@ public class MyInfoUI : MonoBehaviour
     {
         myScoreText.text = "0";
         myRankText.text = "0";
+        curScore = 0;
+        curRank = 0;
     }
 
     public void RefreshMyInfo(uint score, int rank)

@@ -39,11 +39,12 @@ public class ToastRoomAnnouncementUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Empties the queue and hides the banner; a scroll tween already running is not stopped and
-    /// still calls OnTextHide.
+    /// Empties the queue, stops the scroll and hides the banner.
     /// </summary>
     public void ClearData()
     {
+        this.contentText.rectTransform.DOKill();
+
         if (null != this.announcements)
         {
             this.announcements.Clear();

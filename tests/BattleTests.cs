@@ -162,11 +162,19 @@ public class BattleTests : WorldTest
     [Fact]
     public void RankTodaysBestAndTheAchievementAtDeath()
     {
+        float joined = -1, ranked = -1;
+        System.Action<ResultCode, JoinRoomResponse> onJoin = (r, m) => joined = Time.time;
+        System.Action<ResultCode, RankListPush> onRank = (r, m) => { if (ranked < 0 && joined >= 0) ranked = Time.time; };
+        RoomManager.Instance.onJoinRoomEvent += onJoin;
+        RoomManager.Instance.OnRankListPushEvent += onRank;
         World.StartBattle();
+        RoomManager.Instance.onJoinRoomEvent -= onJoin;
+        RoomManager.Instance.OnRankListPushEvent -= onRank;
+        Assert.InRange(ranked - joined, 0f, 0.1f);
         RankItem top = World.Find("RankList").GetComponentsInChildren<RankItem>().First(i => i.gameObject.activeSelf);
         Assert.True(World.RunUntil(() => top.nameText.text != ""));
         Assert.Equal("1", top.rankText.text);
-        Assert.NotEqual("", World.Text("BestName"));
+        Assert.True(World.RunUntil(() => World.Text("BestName") != "" && World.Text("BestScore") != ""));
         DieAtTheWall();
         Assert.True(World.RunUntil(() => World.Shown("AchievementPanel")));
         var type = World.Get<EAchievementType>(Battle.Instance, "achievementType");
@@ -174,6 +182,14 @@ public class BattleTests : WorldTest
         Assert.True(World.Shown(title));
         Assert.Equal("本轮长度:" + UserManager.Instance.myScore, World.Find("AchievementPanel").GetComponentsInChildren<UnityEngine.UI.Text>().First(t => t.name == "Length").text);
         World.ExitBattle();
+
+        // A new life's labels show its first score and rank even when they equal the last life's.
+        MyInfoUI info = World.Get<MyInfoUI>(Battle.Instance, "myInfoUI");
+        info.RefreshMyInfo(12, 2);
+        info.Init();
+        info.RefreshMyInfo(12, 2);
+        Assert.Equal("12", info.myScoreText.text);
+        Assert.Equal("2", info.myRankText.text);
     }
 
     [Fact]
@@ -232,6 +248,9 @@ public class BattleTests : WorldTest
         Assert.StartsWith("net_wifi_", World.Find("NetIcon").GetComponent<UnityEngine.UI.Image>().sprite.name);
         Assert.StartsWith(" FPS : ", World.scene.fpsLabel.text);
         World.ExitBattle();
+        x = line.localPosition.x;
+        World.Run(0.5f);
+        Assert.Equal(x, line.localPosition.x);
 
         Network.Instance.Clear();
         UserManager.Instance.ConnectServerAndVerify();

@@ -67,7 +67,17 @@ public class SocialTests : WorldTest
         Assert.EndsWith(".amr", sdk.played.Last());
         Assert.False(World.Find("VoiceButton").GetComponent<UnityEngine.UI.Button>().interactable);
 
+        World.Me.gold = 100;
+        World.Do("send VoicePanel OnStartRecordClick");
+        Assert.True(World.RunUntil(() => World.Shown("RecordCountdown")));
+        World.Run(1f);
+        var logs = new System.Collections.Generic.List<string>();
+        Application.LogCallback keep = (message, stack, type) => logs.Add(message);
+        Application.logMessageReceived += keep;
         World.ExitBattle();
+        World.Run(0.5f);
+        Application.logMessageReceived -= keep;
+        Assert.DoesNotContain(logs, m => m.StartsWith("结束录音返回"));
         Assert.DoesNotContain("127.0.0.1/" + World.Get<uint>(Battle.Instance, "lastRoomID"), sdk.channels.Skip(1));
         Assert.Single(sdk.channels);
     }

@@ -73,6 +73,7 @@ namespace UI
         private bool canSpeak = false;
         private bool isRecording = false;
         private bool isFree = true;
+        private Coroutine recordCoroutine;
 
         void Start()
         {
@@ -153,7 +154,7 @@ namespace UI
             {
                 if (isRecording)
                 {
-                    StopCoroutine(RecordCountdownCoroutine());
+                    StopCoroutine(recordCoroutine);
 
                     iconImage.gameObject.SetActive(true);
                     countdownText1.gameObject.SetActive(false);
@@ -182,7 +183,7 @@ namespace UI
                 //开始倒计时
                 recordBeginTime = Time.time;
                 isRecording = true;
-                StartCoroutine(RecordCountdownCoroutine());
+                recordCoroutine = StartCoroutine(RecordCountdownCoroutine());
 
                 //下一次购买语音的金币价格
                 RefreshGoldText((uint)resp.nextPrice);

@@ -282,6 +282,7 @@ namespace GameServer
             p.inRoom = true;
             p.snake = NewSnake(p, p.nickname, p.selectedSkinId);
             Send(p, Cmd.CMD_JOIN_ROOM_RESP, ResultCode.RESULT_SUCCESS, EnterResponse(p));
+            PushRanks(p);
             foreach (Player other in InRoom())
             {
                 Send(other, Cmd.CMD_ROOM_NOTICE_PUSH, ResultCode.RESULT_SUCCESS, new RoomNoticePush { content = p.nickname + " 进入了房间" });
@@ -327,6 +328,7 @@ namespace GameServer
             Send(p, Cmd.CMD_GOLD_PUSH, ResultCode.RESULT_SUCCESS, new GoldPush { goldNum = p.gold });
             p.snake = NewSnake(p, p.nickname, p.selectedSkinId);
             Send(p, Cmd.CMD_BUY_LIFE_RESP, ResultCode.RESULT_SUCCESS, EnterResponse(p));
+            PushRanks(p);
             foreach (Player other in InRoom()) if (other != p) ShowNewSnake(other, p.snake);
         }
 
@@ -541,14 +543,15 @@ namespace GameServer
 
         int Rank(SnakeState s) { return 1 + snakes.Count(o => o.weight > s.weight); }
 
-        void PushRanks()
+        /// <summary>Sends the rank list to everyone in the room, or only to the given player.</summary>
+        void PushRanks(Player only = null)
         {
             var ordered = snakes.OrderByDescending(s => s.weight).ToList();
             foreach (SnakeState s in ordered)
                 if (s.weight > bestScore) { bestScore = s.weight; bestName = s.name; bestId = s.id; }
             var push = new RankListPush { todayMaxScore = bestScore, todayMaxScoreName = bestName, playerId = bestId };
             foreach (SnakeState s in ordered.Take(10)) push.scoreList.Add(new PlayerScore { playerName = s.name, score = (int)s.weight, playerId = s.id });
-            foreach (Player p in InRoom()) Send(p, Cmd.CMD_RANK_LIST_PUSH, ResultCode.RESULT_SUCCESS, push);
+            foreach (Player p in InRoom()) if (only == null || p == only) Send(p, Cmd.CMD_RANK_LIST_PUSH, ResultCode.RESULT_SUCCESS, push);
         }
     }
 }
