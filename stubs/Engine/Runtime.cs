@@ -1,7 +1,7 @@
 // Stand-in for the engine's runtime services (UnityEngine): Time, Debug, Application, PlayerPrefs,
 // Input, Screen, WWW doing real HTTP, Resources giving blank placeholders for the missing art, and
 // plain device stand-ins (renderers, camera, audio, particles, Android bridge) that record what they
-// are asked. Written from the calls the game scripts make.
+// are asked (URLs, audio and the Android bridge also log it). Written from the calls the game scripts make.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -53,16 +53,35 @@ namespace UnityEngine
         /// <summary>The URLs the platform was asked to open, and whether the player asked to quit.</summary>
         public static readonly List<string> openedURLs = new List<string>();
         public static bool isQuitRequested;
-        public static void OpenURL(string url) { openedURLs.Add(url); }
+        public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("Application.OpenURL(" + url + ")"); }
         public static void Quit() { isQuitRequested = true; }
     }
 
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static string file;
+
+        /// <summary>Host-facing: keeps the values in this file (key=value lines) across launches, as a
+        /// device does; without it they stay in memory.</summary>
+        public static void KeepIn(string path)
+        {
+            file = path;
+            if (!System.IO.File.Exists(path)) return;
+            foreach (string line in System.IO.File.ReadAllLines(path))
+            {
+                int eq = line.LastIndexOf('=');
+                if (eq > 0) ints[line.Substring(0, eq)] = int.Parse(line.Substring(eq + 1));
+            }
+        }
+
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return ints.TryGetValue(key, out int v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { ints[key] = value; }
+        public static void SetInt(string key, int value)
+        {
+            ints[key] = value;
+            if (file != null) System.IO.File.WriteAllLines(file, System.Linq.Enumerable.Select(ints, kv => kv.Key + "=" + kv.Value));
+        }
     }
 
     public enum KeyCode { None, Escape }
@@ -170,8 +189,8 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { isPlaying = clip != null; Debug.Log("AudioSource.Play(" + clip?.name + ")"); }
+        public void Stop() { isPlaying = false; Debug.Log("AudioSource.Stop(" + clip?.name + ")"); }
     }
 
     public class ParticleSystem : Component
@@ -195,6 +214,7 @@ namespace UnityEngine
         protected void Record(string method, object[] args)
         {
             calls.Add(className + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
+            Debug.Log(calls[calls.Count - 1]);
         }
     }
 

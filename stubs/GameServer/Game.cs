@@ -182,8 +182,12 @@ namespace GameServer
 
         IEnumerable<Player> InRoom() { return playersByToken.Values.Where(p => p.inRoom && p.session != null); }
 
+        /// <summary>The result of the last response sent, for the request's line on the console.</summary>
+        static ResultCode? answer;
+
         static void Send(Player p, Cmd cmd, ResultCode result, ProtoBuf.IExtensible body)
         {
+            if (cmd.ToString().EndsWith("_RESP")) answer = result;
             p.session?.Send(Server.Frame(Server.Message(cmd, result, body)));
         }
 
@@ -209,6 +213,7 @@ namespace GameServer
             {
                 Player p = session.player;
                 if (msg.cmd != Cmd.CMD_USER_VERIFY_REQ && p == null) return;
+                answer = null;
                 switch (msg.cmd)
                 {
                     case Cmd.CMD_USER_VERIFY_REQ: Verify(session, Read<UserVerifyRequest>(msg)); break;
@@ -229,6 +234,10 @@ namespace GameServer
                     case Cmd.CMD_FIRST_OPERATE_REQ: p.firstOperated = true; Send(p, Cmd.CMD_FIRST_OPERATE_RESP, ResultCode.RESULT_SUCCESS, null); break;
                     case Cmd.CMD_GUIDE_CLICK_REQ: p.guideSteps.Add(Read<GuideClickRequest>(msg).stepIndex); break;
                 }
+                if (msg.cmd == Cmd.CMD_MOVE_REQ || msg.cmd == Cmd.CMD_HEART_BEAT_REQ || msg.cmd == Cmd.CMD_HEART_BEAT_CONFIRM_REQ) return;
+                string detail = msg.cmd == Cmd.CMD_JOIN_ROOM_REQ ? " friend " + Read<JoinRoomRequest>(msg).friendId
+                    : msg.cmd == Cmd.CMD_GUIDE_CLICK_REQ ? " step " + Read<GuideClickRequest>(msg).stepIndex : "";
+                Console.WriteLine("{0} player {1}{2}: {3}", msg.cmd, session.player?.id, detail, answer?.ToString() ?? "no answer");
             }
         }
 

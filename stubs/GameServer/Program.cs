@@ -32,7 +32,8 @@ namespace GameServer
         public int DropVerifies;
 
         /// <summary>--http-port, --tcp-port (TCP and UDP), --new-version, --download-url, --force,
-        /// --state, --banned (comma-separated), --announcement, --gold, --bots, --map-size.</summary>
+        /// --state, --banned (comma-separated), --announcement, --gold, --bots, --map-size,
+        /// --drop-verifies.</summary>
         public static Settings Parse(string[] args)
         {
             var s = new Settings();
@@ -52,6 +53,7 @@ namespace GameServer
                     case "--gold": s.Gold = int.Parse(v); break;
                     case "--bots": s.Bots = int.Parse(v); break;
                     case "--map-size": s.MapSize = int.Parse(v); break;
+                    case "--drop-verifies": s.DropVerifies = int.Parse(v); break;
                     default: throw new ArgumentException("unknown setting " + args[i]);
                 }
             }
@@ -214,7 +216,9 @@ namespace GameServer
                     if (msg.cmd != Cmd.CMD_CONNECT_UDP_REQ) continue;
                     var req = ProtoBuf.Serializer.Deserialize<ConnectUdpRequest>(new MemoryStream(msg.data ?? new byte[0]));
                     // Only a snake in play is linked and answered; the client keeps announcing until then.
-                    if (game.LinkUdp(req.snakeId, r.RemoteEndPoint))
+                    bool linked = game.LinkUdp(req.snakeId, r.RemoteEndPoint);
+                    Console.WriteLine("{0} snake {1} from {2}: {3}", msg.cmd, req.snakeId, r.RemoteEndPoint, linked ? "linked" : "no snake in play");
+                    if (linked)
                         SendUdp(r.RemoteEndPoint, Message(Cmd.CMD_CONNECT_UDP_REQ, ResultCode.RESULT_SUCCESS, null));
                 }
                 catch (Exception e) { Console.Error.WriteLine("udp: " + e.Message); }
