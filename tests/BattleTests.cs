@@ -100,7 +100,8 @@ public class BattleTests : WorldTest
             return World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList") != areas;
         }, 30));
         areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
-        Assert.All(Foods(), f => Assert.Contains(f.areaID, areas));
+        // Beans still shrinking toward their eater are already back in the pool.
+        Assert.All(Foods().Except(pool), f => Assert.Contains(f.areaID, areas));
         World.ExitBattle();
     }
 
@@ -162,15 +163,19 @@ public class BattleTests : WorldTest
     [Fact]
     public void RankTodaysBestAndTheAchievementAtDeath()
     {
-        float joined = -1, ranked = -1;
-        System.Action<ResultCode, JoinRoomResponse> onJoin = (r, m) => joined = Time.time;
-        System.Action<ResultCode, RankListPush> onRank = (r, m) => { if (ranked < 0 && joined >= 0) ranked = Time.time; };
+        // The rank list comes with the join, before the room's notice of it.
+        var heard = new System.Collections.Generic.List<string>();
+        System.Action<ResultCode, JoinRoomResponse> onJoin = (r, m) => heard.Add("join");
+        System.Action<ResultCode, RankListPush> onRank = (r, m) => heard.Add("rank");
+        System.Action<ResultCode, RoomNoticePush> onNotice = (r, m) => heard.Add("notice");
         RoomManager.Instance.onJoinRoomEvent += onJoin;
         RoomManager.Instance.OnRankListPushEvent += onRank;
+        RoomManager.Instance.OnRoomNoticeEvent += onNotice;
         World.StartBattle();
         RoomManager.Instance.onJoinRoomEvent -= onJoin;
         RoomManager.Instance.OnRankListPushEvent -= onRank;
-        Assert.InRange(ranked - joined, 0f, 0.1f);
+        RoomManager.Instance.OnRoomNoticeEvent -= onNotice;
+        Assert.Equal(new[] { "join", "rank", "notice" }, heard.SkipWhile(h => h != "join").Take(3));
         RankItem top = World.Find("RankList").GetComponentsInChildren<RankItem>().First(i => i.gameObject.activeSelf);
         Assert.True(World.RunUntil(() => top.nameText.text != ""));
         Assert.Equal("1", top.rankText.text);
