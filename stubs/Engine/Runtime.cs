@@ -1,7 +1,8 @@
 // Stand-in for the engine's runtime services (UnityEngine): Time, Debug, Application, PlayerPrefs,
 // Input, Screen, WWW doing real HTTP, Resources giving blank placeholders for the missing art, and
 // plain device stand-ins (renderers, camera, audio, particles, Android bridge) that record what they
-// are asked (URLs, audio and the Android bridge also log it). Written from the calls the game scripts make.
+// are asked (URLs, audio and the Android bridge also log it). Written from the calls the game
+// scripts make.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -213,8 +214,9 @@ namespace UnityEngine
         public override string ToString() { return className; }
         protected void Record(string method, object[] args)
         {
-            calls.Add(className + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")");
-            Debug.Log(calls[calls.Count - 1]);
+            string call = className + "." + method + "(" + string.Join(", ", Array.ConvertAll(args, a => Convert.ToString(a))) + ")";
+            calls.Add(call);
+            Debug.Log(call);
         }
     }
 
