@@ -62,9 +62,9 @@ public class Network : SingletonMonoBehavior<Network> {
 	}
 
 	/// <summary>
-	/// The TcpClient is dropped before it is closed, so the callbacks its closing completes fail the
-	/// AsyncState check and do not touch new state; the link state and the send flag start afresh
-	/// for the next Init.
+	/// The TcpClient and UdpClient are dropped before they are closed, so the callbacks their closing
+	/// completes fail the AsyncState check and do not touch new state; the link state and the send
+	/// flag start afresh for the next Init.
 	/// </summary>
 	public void Clear(){
 		if (actionList != null) {
@@ -74,6 +74,11 @@ public class Network : SingletonMonoBehavior<Network> {
 			TcpClient oldClient = tcpClient;
 			tcpClient = null;
 			oldClient.Close ();
+		}
+		if (udpClient != null) {
+			UdpClient oldUdpClient = udpClient;
+			udpClient = null;
+			oldUdpClient.Close ();
 		}
 		networkState = ENetworkState.None;
 		recvOffset = 0;
@@ -252,10 +257,10 @@ public class Network : SingletonMonoBehavior<Network> {
 					if(sendMessageList.Count > 0){
 						sendPending = true;
 						byte[] sendBuffer = sendMessageList[0];
-						this.tcpClient.GetStream().BeginWrite(sendBuffer, 0, sendBuffer.Length, OnSend, tcpClient);
-						// The buffer is removed only after its write begins; this is safe because
-						// the lock is held throughout.
+						// The buffer is removed before its write begins: a write that completes at
+						// once calls OnSend again on this thread, inside this same lock.
 						sendMessageList.RemoveAt (0);
+						this.tcpClient.GetStream().BeginWrite(sendBuffer, 0, sendBuffer.Length, OnSend, tcpClient);
 					}else{
 						sendPending = false;
 					}
@@ -381,14 +386,18 @@ public class Network : SingletonMonoBehavior<Network> {
 				lock (recvMessageList) {
 					recvMessageList.Add (bsMsg);
 				}
-				// Receiving is re-armed only after a successful parse; an exception here ends the
-				// UDP receive loop.
 				udpClient.BeginReceive(OnUdpRecv, udpClient);
 			}else{
 				LogUtility.LogError("OnUdpRecv Old Result");
 			}
 		}catch(Exception ex){
 			LogUtility.LogError("OnUdpRecv ex:" + ex.ToString());
+			// A bad datagram or a passing receive error does not end the UDP receive loop; a
+			// closed or replaced client does.
+			UdpClient client = udpClient;
+			if (!(ex is ObjectDisposedException) && client == ar.AsyncState) {
+				client.BeginReceive(OnUdpRecv, client);
+			}
 		}
 	}
 

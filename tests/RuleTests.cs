@@ -1,5 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using com.solvenor.snake.network;
 using Example;
@@ -42,6 +46,39 @@ public class RuleTests : WorldTest
         Assert.Equal(2, received.Count);
         Assert.Equal(Cmd.CMD_GOLD_PUSH, received[1].cmd);
         Assert.Equal(0, World.Get<int>(net, "recvOffset"));
+    }
+
+    [Fact]
+    public void QueuedMessagesAreSentOnceEachAndInOrder()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var client = new TcpClient();
+        client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+        using TcpClient peer = listener.AcceptTcpClient();
+        listener.Stop();
+        var net = (Network)Activator.CreateInstance(typeof(Network), true);
+        Scene.Set(net, "tcpClient", client);
+        Scene.Set(net, "networkState", ENetworkState.Connected);
+        // Messages big enough to fill the socket, so later ones queue behind a write in flight.
+        const int count = 40;
+        for (int i = 0; i < count; i++)
+        {
+            byte[] data = new byte[200000];
+            data[0] = (byte)i;
+            net.SendTcpMessage(new SnakeMessage { cmd = Cmd.CMD_HEART_BEAT_REQ, data = data }, null);
+        }
+        var stream = new BinaryReader(peer.GetStream());
+        peer.ReceiveTimeout = 5000;
+        var seen = new List<int>();
+        for (int i = 0; i < count; i++)
+        {
+            int len = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+            var message = ProtoBuf.Serializer.Deserialize<SnakeMessage>(new MemoryStream(stream.ReadBytes(len)));
+            seen.Add(message.data[0]);
+        }
+        client.Close();
+        Assert.Equal(Enumerable.Range(0, count), seen);
     }
 
     [Fact]

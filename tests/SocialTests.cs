@@ -104,6 +104,9 @@ public class SocialTests : WorldTest
         World.StartBattle();
         Assert.True(World.RunUntil(() => World.Me.session.udp != null));
         Assert.True(World.RunUntil(() => !World.Get<bool>(Network.Instance, "sendConnUdpInvoked")));
+        // A datagram that is no message does not stop the ones after it.
+        using (var stray = new System.Net.Sockets.UdpClient()) stray.Send(new byte[] { 255, 255, 255, 255 }, 4, World.Me.session.udp);
+        World.Run(0.1f);
         Vector3 head = World.MySnake.curHeadPos;
         Assert.True(World.RunUntil(() => Vector3.Distance(World.MySnake.curHeadPos, head) > 20));
         World.ExitBattle();
