@@ -35,9 +35,9 @@ public class YVIMSDK : IIMSDK
         channelLoginCallback = cb2;
 
         // Doubled braces are literal braces for string.Format, giving for example
-        // {"nickname":"a","uid":"7"}; a nick or id containing a quote would break the JSON.
+        // {"nickname":"a","uid":"7"}; backslashes and quotes in the nick are escaped for the JSON.
         string json = @"{{""nickname"":""{0}"",""uid"":""{1}""}}";
-        string userInfo = string.Format(json, nick, userId);
+        string userInfo = string.Format(json, (nick ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\""), userId);
         string[] channelWildcardArray = null;
         // "0x001" is always joined; the caller's channel is only added when it is non-empty.
         if (string.IsNullOrEmpty(channel))

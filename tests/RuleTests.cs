@@ -108,7 +108,7 @@ public class RuleTests : WorldTest
     }
 
     [Fact]
-    public void TheLookupAnswerIsRefusedWhenAKeyIsMissingOrNotANumber()
+    public void TheLookupAnswerIsRefusedWhenItsAddressIsMissingOrNotANumber()
     {
         const string full = "\"download_url\":\"u\",\"new_version\":\"2.0\",\"force\":1,\"ip\":\"127.0.0.1\",\"port\":9000,\"state\":3";
         ServerResponse resp = Lookup(full, out bool parsed);
@@ -119,8 +119,10 @@ public class RuleTests : WorldTest
         Assert.False(parsed);
         Lookup(full.Replace("9000", "\"x\""), out parsed);
         Assert.False(parsed);
-        Lookup(full.Replace("\"new_version\":\"2.0\",", ""), out parsed);
-        Assert.False(parsed);
+        // The version fields, force and state are optional.
+        resp = Lookup("\"ip\":\"127.0.0.1\",\"port\":9000", out parsed);
+        Assert.True(parsed);
+        Assert.Equal(((string)null, (string)null, 0, "127.0.0.1", 9000, 0), (resp.downloadUrl, resp.newVersion, resp.force, resp.ip, resp.port, resp.state));
     }
 
     class Failing : UnityEngine.MonoBehaviour

@@ -41,7 +41,7 @@ namespace SDK
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-			string url="http://203.0.113.10:8080/rest/sdk/ly/access_token";
+			string url="https://203.0.113.10:8080/rest/sdk/ly/access_token";
 			// doLogin receives the token endpoint URL as its only argument.
 			jo.Call("doLogin",url);
         }

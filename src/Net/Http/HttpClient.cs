@@ -96,17 +96,22 @@ namespace Net.Http
 					//创建响应模型
 					HttpResponse response = CreateResponseInstance(context.respType);
 					JsonData json = JsonMapper.ToObject(www.text);
-					//解析响应
-					response.ParseFromJson(json);
+					//解析响应(解析失败时不报成功)
+					if (!response.ParseFromJson(json) && response.errorCode == HttpResultCode.Success)
+					{
+						response.errorCode = HttpResultCode.SystemError;
+					}
 					context.callback(response);
 					contextMap.Remove(www.url);
-					www.Dispose();
 				}
 			}
 			else
 			{
 				LogUtility.Log("www.error :" + www.error);
+				//失败的请求也移出容器, 同一url可以再次请求
+				contextMap.Remove(www.url);
 			}
+			www.Dispose();
 			
 			yield return null;
         }
@@ -122,6 +127,8 @@ namespace Net.Http
             if (!string.IsNullOrEmpty(www.error))
             {
                 LogUtility.Log("www.error :" + www.error);
+                //失败的请求也移出容器, 同一url可以再次请求
+                contextMap.Remove(www.url);
             }
             else if (contextMap.ContainsKey(www.url))
             {
@@ -130,12 +137,15 @@ namespace Net.Http
                 HttpResponse response = CreateResponseInstance(context.respType);
                 LogUtility.Log("www.text :" + www.text);
                 JsonData json = JsonMapper.ToObject(www.text);
-                //解析响应
-                response.ParseFromJson(json);
+                //解析响应(解析失败时不报成功)
+                if (!response.ParseFromJson(json) && response.errorCode == HttpResultCode.Success)
+                {
+                    response.errorCode = HttpResultCode.SystemError;
+                }
 				context.callback(response);
 				contextMap.Remove(www.url);
-				www.Dispose();
             }
+            www.Dispose();
 
             yield return null;
         }

@@ -30,10 +30,17 @@ namespace Net.Http
 				errorMsg = json["msg"].ToString();
 			
 				var data = json["data"];
-				downloadUrl = data["download_url"].ToString();
-				newVersion = data["new_version"].ToString();
+				// The version fields are optional: a response with none of them keeps them unset.
+				if (data.ContainsKey("download_url"))
+				{
+					downloadUrl = data["download_url"].ToString();
+				}
+				if (data.ContainsKey("new_version"))
+				{
+					newVersion = data["new_version"].ToString();
+				}
 				
-				if (data["force"] != null)
+				if (data.ContainsKey("force") && data["force"] != null)
 				{
 					force = int.Parse(data["force"].ToString());
 				}

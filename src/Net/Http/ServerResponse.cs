@@ -24,7 +24,7 @@ namespace Net.Http
                     // both parse; anything else throws and the method returns false.
                     port = int.Parse(data["port"].ToString());
                     // State is optional and stays at its previous value when absent.
-                    if (data["state"] != null)
+                    if (data.ContainsKey("state") && data["state"] != null)
                     {
                         state = int.Parse(data["state"].ToString());
                     }
