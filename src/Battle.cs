@@ -56,7 +56,7 @@ public class Battle : SingletonMonoBehavior<Battle>
     /// 死亡时候的成就
     /// </summary>
     private EAchievementType achievementType;
-    private List<PlayerScore> curRankList;
+    private List<PlayerScore> curRankList = new List<PlayerScore>();
     private int myRankNum;
     private long bestPlayerID;
     private ulong bestPlayerScore;
@@ -798,7 +798,7 @@ public class Battle : SingletonMonoBehavior<Battle>
     {
         // Any entry for the player in the current rank list sets RankTop. The checks below can
         // then override it with Breakthrough, and after that with BestOfToday, so the last
-        // matching check wins. This requires curRankList to have been filled by a rank push first.
+        // matching check wins. Before the first rank push the list is empty.
         for (int i = 0; i < curRankList.Count; i++)
         {
             PlayerScore ps = curRankList[i];

@@ -238,8 +238,8 @@ public class SnakeController : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Full resync: snaps head and existing body parts to the server positions and drops any queued
-    /// moves.
+    /// Full resync: snaps head and existing body parts to the server positions, drops any queued
+    /// moves and directions, and adds or removes parts to match the server's count.
     /// </summary>
     public void RefreshSnakeData(Snake snakeData)
     {
@@ -254,8 +254,8 @@ public class SnakeController : MonoBehaviour {
         head.transform.localRotation = Quaternion.AngleAxis(angle, Vector3.forward);
         
         syncedTargetPosList.Clear();
-        // Assumes posList holds at least bodyCount entries and bodyParts holds curBodyCount parts;
-        // it does not remove parts when the snake shrinks.
+        syncedTargetDirList.Clear();
+        // Assumes posList holds at least bodyCount entries and bodyParts holds curBodyCount parts.
         for (int i = 0; i < bodyCount; ++i)
         {
             Position pos = posList[i];
@@ -272,6 +272,11 @@ public class SnakeController : MonoBehaviour {
             {
                 AddBodyPart(pos);
             }
+        }
+        // Parts past the server's count are removed from the tail end.
+        for (uint i = bodyCount; i < curBodyCount; ++i)
+        {
+            ReduceBodyPart();
         }
 
         curBodyCount = bodyCount;

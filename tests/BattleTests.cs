@@ -102,6 +102,17 @@ public class BattleTests : WorldTest
         areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
         // Beans still shrinking toward their eater are already back in the pool.
         Assert.All(Foods().Except(pool), f => Assert.Contains(f.areaID, areas));
+
+        // A snake back in view is resynced whole: its queued turns go, and so do parts past the server's count.
+        SnakeController me = World.MySnake;
+        Assert.True(me.bodyParts.Count > 1);
+        World.Get<System.Collections.Generic.List<Quaternion>>(me, "syncedTargetDirList").Add(Quaternion.identity);
+        var at = new Position { x = me.curHeadPos.x, y = me.curHeadPos.y };
+        var body = new SnakeBody { count = 1 };
+        body.positionList.Add(at);
+        me.RefreshSnakeData(new Snake { id = me.id, head = new SnakeHead { position = at, direction = new Position { x = 1 }, radius = me.curRadius }, body = body });
+        Assert.Single(me.bodyParts);
+        Assert.Empty(World.Get<System.Collections.Generic.List<Quaternion>>(me, "syncedTargetDirList"));
         World.ExitBattle();
     }
 
@@ -205,7 +216,6 @@ public class BattleTests : WorldTest
         var rank = new System.Collections.Generic.List<PlayerScore> { new PlayerScore { playerId = 7 }, new PlayerScore { playerId = 5 } };
         Scene.Set(battle, "mySnakeID", 5u);
         Scene.Set(battle, "mySnakeController", me);
-        Scene.Set(battle, "curRankList", rank);
         int highest = UserManager.Instance.highestScore;
         System.Func<uint, long, ulong, int, EAchievementType> check = (weight, bestId, bestScore, record) =>
         {
@@ -217,6 +227,9 @@ public class BattleTests : WorldTest
             typeof(Battle).GetMethod("CheckDeadAchivement", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(battle, null);
             return World.Get<EAchievementType>(battle, "achievementType");
         };
+        // A death before the first rank list.
+        Assert.Equal(EAchievementType.Dead, check(50, 7, 500, 100));
+        Scene.Set(battle, "curRankList", rank);
         Assert.Equal(EAchievementType.RankTop, check(50, 7, 500, 100));
         Assert.Equal(2, World.Get<int>(battle, "myRankNum"));
         Assert.Equal(EAchievementType.Breakthrough, check(150, 7, 500, 100));

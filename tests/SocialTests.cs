@@ -67,7 +67,19 @@ public class SocialTests : WorldTest
         Assert.EndsWith(".amr", sdk.played.Last());
         Assert.False(World.Find("VoiceButton").GetComponent<UnityEngine.UI.Button>().interactable);
 
+        // Voice switched off mid-recording ends the recording and the speaker; on again, both can start anew.
         World.Me.gold = 100;
+        World.Do("send VoicePanel OnStartRecordClick");
+        Assert.True(World.RunUntil(() => World.Shown("RecordCountdown")));
+        World.Do("send BattleUI OnSettingBtnClick");
+        Assert.True(World.Opened("SettingUI"));
+        World.Do("set VoiceDropdown 2");
+        World.Do("set VoiceDropdown 0");
+        World.Do("send SettingUI OnCloseClick");
+        Assert.False(World.Shown("RecordCountdown") || World.Shown("Speaker"));
+        Assert.True(World.Find("VoiceButton").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.Equal(1f, BgmManager.Instance.GetComponent<AudioSource>().volume);
+
         World.Do("send VoicePanel OnStartRecordClick");
         Assert.True(World.RunUntil(() => World.Shown("RecordCountdown")));
         World.Run(1f);

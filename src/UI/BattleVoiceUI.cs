@@ -115,6 +115,8 @@ namespace UI
             if (cost == 0)
             {
                 freeText.gameObject.SetActive(true);
+                goldText.gameObject.SetActive(false);
+                isFree = true;
             }
             else
             {
@@ -161,6 +163,7 @@ namespace UI
                     tipsObj.SetActive(false);
 
                     recordBeginTime = 0f;
+                    isRecording = false;
 
                     SingletonMonoBehavior<BgmManager>.Instance.SetVolume(1);
                 }
@@ -298,6 +301,21 @@ namespace UI
             }
             else
             {
+                // Hiding the panel stops its coroutines, so what they would end with is done here:
+                // a recording is stopped and sent, and a speaker shown is cleared.
+                if (isRecording)
+                {
+                    isRecording = false;
+                    iconImage.gameObject.SetActive(true);
+                    countdownText1.gameObject.SetActive(false);
+                    tipsObj.SetActive(false);
+                    recordBeginTime = 0;
+                    SingletonMonoBehavior<IMManager>.Instance.RecordStop();
+                }
+                speakerObj.SetActive(false);
+                voiceBtn.interactable = true;
+                SingletonMonoBehavior<BgmManager>.Instance.SetVolume(1);
+
                 SingletonMonoBehavior<IMManager>.Instance.LogoutChannel();
 
                 this.gameObject.SetActive(false);

@@ -42,6 +42,22 @@ namespace UI
             SkinManager.Instance.OnSelectSkinEvent += this.OnSMSelectSkinEvent;
         }
 
+        /// <summary>
+        /// The managers outlive the shop, so its handlers go with it.
+        /// </summary>
+        void OnDestroy()
+        {
+            if (null != UserManager.Instance)
+            {
+                UserManager.Instance.onGoldChangeEvent -= this.OnUMGoldChangeEvent;
+            }
+            if (null != SkinManager.Instance)
+            {
+                SkinManager.Instance.OnPurchaseSkinEvent -= this.OnSMPurchaseSkinEvent;
+                SkinManager.Instance.OnSelectSkinEvent -= this.OnSMSelectSkinEvent;
+            }
+        }
+
         private void OnUMGoldChangeEvent(ResultCode result, GoldPush push)
         {
             if(result == ResultCode.RESULT_SUCCESS)

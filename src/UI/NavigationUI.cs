@@ -71,9 +71,8 @@ namespace UI
         {
             if (null != this.currentUI)
             {
-                // Hides each screen down to the one just above the root; that last screen stays
-                // shown and currentUI is not reset.
-                while (this.currentUI.PreviousUI != this.rootUI)
+                // Hides each screen above the root, ending with the root shown as currentUI.
+                while (this.currentUI != this.rootUI)
                 {
                     this.currentUI.Hide();
                     this.currentUI = this.currentUI.PreviousUI;

@@ -34,8 +34,7 @@ namespace UI
         {
             if (string.IsNullOrEmpty(UserManager.Instance.shareUrl))
             {
-                // This fallback address starts with a space, unlike the one above.
-                ToastShareUI.Instance.ShowShareGetGold(" http://s.snakegame.example/snake/download.html");
+                ToastShareUI.Instance.ShowShareGetGold("http://s.snakegame.example/snake/download.html");
             }
             else
             {
