@@ -23,13 +23,13 @@ public class LaunchTests : WorldTest
     }
 
     [Fact]
-    public void AFailedLookupCanBeAskedAgainAndAnAnswerWithoutTheAddressIsNoSuccess()
+    public void AFailedOrUnreadableLookupCanBeAskedAgainAndAnAnswerWithoutTheAddressIsNoSuccess()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         string prefix = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
         probe.Stop();
-        var answers = new Queue<(int, string)>(new[] { (500, ""), (200, "{\"error\":0,\"msg\":\"ok\",\"data\":{\"ip\":\"127.0.0.1\"}}") });
+        var answers = new Queue<(int, string)>(new[] { (500, ""), (200, "<html>"), (200, "{\"error\":0,\"msg\":\"ok\",\"data\":{\"ip\":\"127.0.0.1\"}}") });
         using var http = new HttpListener();
         http.Prefixes.Add(prefix);
         http.Start();
@@ -46,6 +46,8 @@ public class LaunchTests : WorldTest
         });
         HttpClient client = HttpService.Instance.httpClient;
         var got = new List<HttpResponse>();
+        client.SendGetRequest(prefix + "server", null, r => got.Add(r), typeof(ServerResponse));
+        World.RunUntil(() => World.Get<IDictionary>(client, "contextMap").Count == 0, 5);
         client.SendGetRequest(prefix + "server", null, r => got.Add(r), typeof(ServerResponse));
         World.RunUntil(() => World.Get<IDictionary>(client, "contextMap").Count == 0, 5);
         Assert.Empty(got);

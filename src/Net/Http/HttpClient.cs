@@ -93,6 +93,8 @@ namespace Net.Http
 				if (contextMap.ContainsKey(www.url))
 				{
 					HttpContext context = contextMap[www.url];
+					//先移出容器, 响应无法解析时同一url也可以再次请求
+					contextMap.Remove(www.url);
 					//创建响应模型
 					HttpResponse response = CreateResponseInstance(context.respType);
 					JsonData json = JsonMapper.ToObject(www.text);
@@ -102,7 +104,6 @@ namespace Net.Http
 						response.errorCode = HttpResultCode.SystemError;
 					}
 					context.callback(response);
-					contextMap.Remove(www.url);
 				}
 			}
 			else
@@ -133,6 +134,8 @@ namespace Net.Http
             else if (contextMap.ContainsKey(www.url))
             {
                 HttpContext context = contextMap[www.url];
+                //先移出容器, 响应无法解析时同一url也可以再次请求
+                contextMap.Remove(www.url);
                 //创建响应模型
                 HttpResponse response = CreateResponseInstance(context.respType);
                 LogUtility.Log("www.text :" + www.text);
@@ -143,7 +146,6 @@ namespace Net.Http
                     response.errorCode = HttpResultCode.SystemError;
                 }
 				context.callback(response);
-				contextMap.Remove(www.url);
             }
             www.Dispose();
 
