@@ -75,30 +75,49 @@ public class BattleTests : WorldTest
         return World.Find("Foods").GetComponentsInChildren<FoodController>().Where(f => f.gameObject.activeSelf && f.isVisible).ToArray();
     }
 
+    /// <summary>Steers my snake each frame until done. When the server's bot or the wall kills it,
+    /// a new battle starts and begin runs again, so no step waits on a dead snake.</summary>
+    static bool SteerUntil(System.Action begin, System.Func<SnakeController, bool> steer)
+    {
+        begin();
+        return World.RunUntil(() =>
+        {
+            SnakeController me = World.MySnake;
+            if (me != null && me.curSnakeState != (uint)SnakeState.Die) return steer(me);
+            World.StartBattle();
+            begin();
+            return false;
+        }, 30);
+    }
+
     [Fact]
     public void EatenBeansFlyToTheEaterAndTheVisualAreaFollowsTheHead()
     {
         World.StartBattle();
-        uint weight = World.MySnake.weight;
-        FoodController[] before = Foods();
-        Assert.NotEmpty(before);
-        Assert.True(World.RunUntil(() =>
+        uint weight = 0;
+        FoodController[] before = null;
+        Assert.True(SteerUntil(() =>
         {
-            Vector3 head = World.MySnake.curHeadPos;
+            weight = World.MySnake.weight;
+            before = Foods();
+            Assert.NotEmpty(before);
+        }, me =>
+        {
+            Vector3 head = me.curHeadPos;
             FoodController food = Foods().OrderBy(f => Vector3.Distance(f.transform.position, head)).First();
             Battle.Instance.SetTargetDirection(food.transform.position - head);
-            return World.MySnake.weight > weight;
-        }, 30));
+            return me.weight > weight;
+        }));
         Assert.True(World.RunUntil(() => before.Any(f => !f.gameObject.activeSelf && f.transform.localScale == Vector3.zero)));
         var pool = World.Get<System.Collections.Generic.List<FoodController>>(Battle.Instance, "foodBufferPool");
         Assert.Contains(before.First(f => !f.gameObject.activeSelf), pool);
 
-        var areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
-        Assert.True(World.RunUntil(() =>
+        System.Collections.Generic.List<int> areas = null;
+        Assert.True(SteerUntil(() => areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList"), me =>
         {
-            Battle.Instance.SetTargetDirection(new Vector2(-World.MySnake.curHeadPos.x, -World.MySnake.curHeadPos.y));
+            Battle.Instance.SetTargetDirection(new Vector2(-me.curHeadPos.x, -me.curHeadPos.y));
             return World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList") != areas;
-        }, 30));
+        }));
         areas = World.Get<System.Collections.Generic.List<int>>(Battle.Instance, "curAreaList");
         // Beans still shrinking toward their eater are already back in the pool.
         Assert.All(Foods().Except(pool), f => Assert.Contains(f.areaID, areas));
@@ -164,10 +183,16 @@ public class BattleTests : WorldTest
         World.StartBattle();
         DieAtTheWall();
         Assert.True(World.RunUntil(() => World.Shown("RevivePanel") || World.Shown("AchievementPanel")));
+        // The player is still in the room, so the server's bot and new beans may be shown after the clear.
+        var snakes = World.Get<System.Collections.Generic.List<SnakeController>>(Battle.Instance, "snakeList");
+        SnakeController[] shownSnakes = snakes.ToArray();
+        uint[] shownBeans = Foods().Select(f => f.id).ToArray();
+        Assert.NotEmpty(shownSnakes);
+        Assert.NotEmpty(shownBeans);
         World.Run(UserManager.Instance.reviveWaitTime);
         Assert.False(World.Shown("RevivePanel") || World.Shown("AchievementPanel"));
-        Assert.Empty(World.Get<System.Collections.IList>(Battle.Instance, "snakeList"));
-        Assert.Empty(Foods());
+        Assert.Empty(snakes.Where(left => shownSnakes.Any(s => ReferenceEquals(s, left))));
+        Assert.Empty(Foods().Where(f => shownBeans.Contains(f.id)));
         World.ExitBattle();
     }
 
