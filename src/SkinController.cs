@@ -158,9 +158,7 @@ public class SkinController : MonoBehaviour
             string[] eyePosArr = skinConfig[4].Split('|');
             foreach (string xyz in eyePosArr)
             {
-                string inerXYZ = xyz;
-                inerXYZ = inerXYZ.Trim(' ');
-                string[] posArr = inerXYZ.Split(',');
+                string[] posArr = xyz.Trim(' ').Split(',');
                 // Eye positions use int.Parse, so a non-numeric or missing coordinate throws and
                 // stops loading every remaining skin.
                 int x = int.Parse(posArr[0]);
@@ -172,22 +170,22 @@ public class SkinController : MonoBehaviour
             // 6. 眼线颜色
             skinModel.dashColor = skinConfig[5];
             // 7. 头闪动的间距
-            int sDLHH;
-            if (int.TryParse(skinConfig[6], out sDLHH))
+            int headGap;
+            if (int.TryParse(skinConfig[6], out headGap))
             {
-                skinModel.headGap = sDLHH;
+                skinModel.headGap = headGap;
             }
             // 8. 身体闪动的间距
-            int sDLHT;
-            if (int.TryParse(skinConfig[7], out sDLHT))
+            int bodyGap;
+            if (int.TryParse(skinConfig[7], out bodyGap))
             {
-                skinModel.bodyGap = sDLHT;
+                skinModel.bodyGap = bodyGap;
             }
             // 9. 低配头
-            int SPCL;
-            if (int.TryParse(skinConfig[8], out SPCL))
+            int spCountLow;
+            if (int.TryParse(skinConfig[8], out spCountLow))
             {
-                skinModel.loopSpriteCountLow = SPCL;
+                skinModel.loopSpriteCountLow = spCountLow;
             }
             // 数据都初始化完毕
             // 组装素材
@@ -199,12 +197,10 @@ public class SkinController : MonoBehaviour
             // null and throws here.
             skinModel.headSpr = Resources.Load<SpriteRenderer>(headSprPath).sprite;
             skinModel.eyeSpr = Resources.Load<SpriteRenderer>(eyeSprPath).sprite;
-            // For example a count of 14 loads body_0 through body_13; count % spCount is always
-            // count itself.
+            // For example a count of 14 loads body_0 through body_13.
             for (int count = 0; count < spCount; count++)
             {
-                int tempCount = count % spCount;
-                string bodySprPath = skinPrefabPath + "/body_" + tempCount;
+                string bodySprPath = skinPrefabPath + "/body_" + count;
                 Sprite bodySpr = Resources.Load<SpriteRenderer>(bodySprPath).sprite;
                 skinModel.bodySprList.Add(bodySpr);
             }
@@ -212,10 +208,9 @@ public class SkinController : MonoBehaviour
             // 低配头部
             string headSprPathLow = skinPrefabPath + "/low_head";
             skinModel.headSprLow = Resources.Load<SpriteRenderer>(headSprPathLow).sprite;
-            for (int count = 0; count < SPCL; count++)
+            for (int count = 0; count < spCountLow; count++)
             {
-                int tempCount = count % SPCL;
-                string bodySprPath = skinPrefabPath + "/low_body_" + tempCount;
+                string bodySprPath = skinPrefabPath + "/low_body_" + count;
                 Sprite bodySpr = Resources.Load<SpriteRenderer>(bodySprPath).sprite;
                 skinModel.bodySprListLow.Add(bodySpr);
             }
