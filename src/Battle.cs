@@ -138,7 +138,7 @@ public class Battle : SingletonMonoBehavior<Battle>
             Bean tempBean = new Bean();
             tempBean.position = new Position();
 
-            FoodController tempFC = (FoodController)Instantiate(foodTemplate);
+            FoodController tempFC = Instantiate(foodTemplate);
             tempFC.transform.SetParent(foodTemplate.transform.parent);
             tempFC.Init(tempBean);
             tempFC.isVisible = false;
@@ -319,12 +319,12 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void GenerateSnake(Snake snakeData)
     {
-        SnakeController snakeCtrl = (SnakeController)Instantiate(snakeTemplate);
+        SnakeController snakeCtrl = Instantiate(snakeTemplate);
         snakeCtrl.transform.SetParent(snakeTemplate.transform.parent);
         snakeCtrl.transform.localPosition = Vector3.zero;
         snakeCtrl.transform.localScale = Vector3.one;
 
-        NicknameUI nameUI = (NicknameUI)Instantiate(nameTextTemplate);
+        NicknameUI nameUI = Instantiate(nameTextTemplate);
         nameUI.transform.SetParent(nameTextTemplate.transform.parent);
         nameUI.transform.localScale = Vector3.one;
         nameUI.InitData(snakeData.name);
@@ -356,7 +356,7 @@ public class Battle : SingletonMonoBehavior<Battle>
 
     void GenerateFood(Bean bean)
     {
-        FoodController tempFC = (FoodController)Instantiate(foodTemplate);
+        FoodController tempFC = Instantiate(foodTemplate);
         tempFC.transform.SetParent(foodTemplate.transform.parent);
         tempFC.Init(bean);
         tempFC.isVisible = true;
@@ -802,7 +802,7 @@ public class Battle : SingletonMonoBehavior<Battle>
         for (int i = 0; i < curRankList.Count; i++)
         {
             PlayerScore ps = curRankList[i];
-            if (ps.playerId == (long)mySnakeID)
+            if (ps.playerId == mySnakeID)
             {
                 achievementType = EAchievementType.RankTop;
                 myRankNum = i + 1;

@@ -37,7 +37,7 @@ public class EmojiUI : MonoBehaviour
 
         if (!hasEmoji)
         {
-            Emoji newOne = (Emoji)GameObject.Instantiate(template);
+            Emoji newOne = GameObject.Instantiate(template);
             newOne.transform.SetParent(this.transform);
             newOne.transform.localScale = template.transform.localScale;
             newOne.SetData(trans, spr);

@@ -73,7 +73,7 @@ public class HeadController : MonoBehaviour
 		// Each call adds more eyes without removing earlier ones.
 		for(int i=0;i < skin.eyesPosList.Count ; i ++)
 		{
-			GameObject eyeObj = Object.Instantiate(eyeTemplate) as GameObject;
+			GameObject eyeObj = Object.Instantiate(eyeTemplate);
 			
 			// Clones go under the template's parent so they move with the head; the template
 			// itself stays hidden from Start.

@@ -427,8 +427,8 @@ public class Network : SingletonMonoBehavior<Network> {
 		if (deltaTime < 1.1f) {
 			return;
 		}
-		float sendSpeed = (float)totalSend / deltaTime;
-		float recvSpeed = (float)totalRecv / deltaTime;
+		float sendSpeed = totalSend / deltaTime;
+		float recvSpeed = totalRecv / deltaTime;
 		LogUtility.Log ("sendSpeed:"+sendSpeed+",recvSpeed:"+recvSpeed);
 		totalSend = 0;
 		totalRecv = 0;

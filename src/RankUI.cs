@@ -19,7 +19,7 @@ public class RankUI : MonoBehaviour
 
             for (int i = 0; i < rankItemCount; ++i)
             {
-                RankItem item = (RankItem)GameObject.Instantiate(itemTemplate);
+                RankItem item = GameObject.Instantiate(itemTemplate);
 
                 item.transform.SetParent(this.transform);
                 item.transform.localScale = Vector3.one;
