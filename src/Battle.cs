@@ -641,11 +641,11 @@ public class Battle : SingletonMonoBehavior<Battle>
             }
         }
 
-        // State 3 is sent to the dead snake, and the coroutine waits until its queued positions
-        // are all consumed. Only then does the death handling below run.
+        // Die is sent to the dead snake, and the coroutine waits until its queued positions are
+        // all consumed. Only then does the death handling below run.
         if (null != deadSnake)
         {
-            deadSnake.SyncSnakeState(3);
+            deadSnake.SyncSnakeState((uint)SnakeState.Die);
             while (deadSnake.syncedTargetPosList.Count > 0)
             {
                 yield return null;
@@ -903,7 +903,7 @@ public class Battle : SingletonMonoBehavior<Battle>
             rockerObj.SetActive(false);
             speedBtn.transform.SetParent(speedUp_mode.transform);
             speedBtn.transform.localPosition = Vector3.zero;
-            speedBtn.transform.localScale = new Vector3(1, 1, 1);
+            speedBtn.transform.localScale = Vector3.one;
         }
         else if (GlobalSetting.RockerState == ERockerState.Right)
         {
@@ -912,8 +912,8 @@ public class Battle : SingletonMonoBehavior<Battle>
             speedBtn.transform.SetParent(rocker_mode.transform);
             speedBtn.transform.localPosition = Vector3.zero;
             rockerObj.transform.localPosition = Vector3.zero;
-            speedBtn.transform.localScale = new Vector3(1, 1, 1);
-            rockerObj.transform.localScale = new Vector3(1, 1, 1);
+            speedBtn.transform.localScale = Vector3.one;
+            rockerObj.transform.localScale = Vector3.one;
         }
         else
         {
@@ -922,8 +922,8 @@ public class Battle : SingletonMonoBehavior<Battle>
             speedBtn.transform.SetParent(speedUp_mode.transform);
             speedBtn.transform.localPosition = Vector3.zero;
             rockerObj.transform.localPosition = Vector3.zero;
-            speedBtn.transform.localScale = new Vector3(1, 1, 1);
-            rockerObj.transform.localScale = new Vector3(1, 1, 1);
+            speedBtn.transform.localScale = Vector3.one;
+            rockerObj.transform.localScale = Vector3.one;
         }
     }
 

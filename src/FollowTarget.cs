@@ -4,7 +4,7 @@ public class FollowTarget : MonoBehaviour
 {
 	public Transform target;
 	public bool isLerp = false; 
-	public Vector3 offset = new Vector3(0f,0f,0f);
+	public Vector3 offset = Vector3.zero;
 
 	private void LateUpdate()
 	{

@@ -288,11 +288,11 @@ public class Network : SingletonMonoBehavior<Network> {
 
 	private void ParseMessage(){
 		// offset counts unparsed bytes from totalOffset onward, so after each frame it shrinks by
-		// 4 plus the body length.
+		// HEADER_SIZE plus the body length.
 		int offset = this.recvOffset;
 		int totalOffset = 0;
 		while (true) {
-			if(offset < 4){
+			if(offset < HEADER_SIZE){
 				break;
 			}
 			// Each frame is a 4-byte big-endian length followed by that many body bytes; the
@@ -301,9 +301,9 @@ public class Network : SingletonMonoBehavior<Network> {
 			int messageLen = IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(this.recvBuffer, totalOffset));
 			// A negative length or a body not yet fully received stops parsing; the partial frame
 			// stays in the buffer and is completed by a later read.
-			if(messageLen < 0 || messageLen > offset - 4)
+			if(messageLen < 0 || messageLen > offset - HEADER_SIZE)
 				break;
-			MemoryStream stream = new MemoryStream(this.recvBuffer, totalOffset + 4, messageLen);
+			MemoryStream stream = new MemoryStream(this.recvBuffer, totalOffset + HEADER_SIZE, messageLen);
 			com.solvenor.snake.network.SnakeMessage bsMsg = (com.solvenor.snake.network.SnakeMessage)ProtoBuf.Serializer.NonGeneric.Deserialize (typeof(com.solvenor.snake.network.SnakeMessage), stream);
 
 			lock (recvMessageList) {
@@ -320,8 +320,8 @@ public class Network : SingletonMonoBehavior<Network> {
 				recvMessageList.Add (bsMsg);
 			}
 
-			totalOffset += 4 + messageLen;
-			offset -= 4 + messageLen;
+			totalOffset += HEADER_SIZE + messageLen;
+			offset -= HEADER_SIZE + messageLen;
 		}
 		// When no frame was consumed, recvOffset is left unchanged so the next read appends after
 		// the bytes already held.

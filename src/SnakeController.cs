@@ -43,7 +43,7 @@ public class SnakeController : MonoBehaviour {
     public float dashSmoothMoveSpeed = 25f;
     private Vector3 tempEuler = Vector3.zero;
     public Vector3 curHeadPos = Vector3.zero;
-    private Vector3 rightVector = new Vector3(1f, 0f, 0f);
+    private Vector3 rightVector = Vector3.right;
     private SkinModel skinModel;
 	private int skinLoopCount;
 	private List<Sprite> bodySprList;
