@@ -85,8 +85,6 @@ public class DirectionController : MonoBehaviour, IPointerDownHandler, IPointerU
 		case OperationMode.RockerAndSpeedBtn:
 			if (eventData.pointerId == curPointerID)
 			{
-				Vector2 distance = eventData.position - initPos;
-
 				// Steering uses the per-event delta, not the total offset from initPos.
 				Battle.Instance.SetDragDelta(eventData.delta);
 			}
