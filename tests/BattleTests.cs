@@ -208,6 +208,7 @@ public class BattleTests : WorldTest
         RoomManager.Instance.OnRankListPushEvent += onRank;
         RoomManager.Instance.OnRoomNoticeEvent += onNotice;
         World.StartBattle();
+        Assert.True(World.RunUntil(() => heard.Contains("notice")));
         RoomManager.Instance.onJoinRoomEvent -= onJoin;
         RoomManager.Instance.OnRankListPushEvent -= onRank;
         RoomManager.Instance.OnRoomNoticeEvent -= onNotice;
